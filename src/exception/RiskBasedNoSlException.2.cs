@@ -1,0 +1,10 @@
+using System;
+
+namespace ForexSimulatorMT5.exception {
+    /// <summary>
+    /// Risk-based sizing needs a non-zero stop distance to turn the risk into a lot size.
+    /// </summary>
+    public class RiskBasedNoSlException : Exception {
+        public RiskBasedNoSlException () : base ( "SL must be non-zero zero when using risk-based position sizing." ) { }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ForexSimulatorMT5.exception
+{
+    /// <summary>
+    /// Message is fixed; the constructor takes no details or inner exception.
+    /// </summary>
+    public class RiskBasedNoSlException : Exception
+    {
+        public RiskBasedNoSlException() : base("SL must be non-zero zero when using risk-based position sizing.") { }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace ForexSimulatorMT5.exception
+{
+    /// <summary>
+    /// Message is fixed; it covers both low risk and a far SL.
+    /// </summary>
+    public class RiskException : Exception
+    {
+        public RiskException() : base("Risk is set too low or SL is set too far. Trade size would have to be 0.00 lots.")
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace ForexSimulatorMT5.pipe
+{
+    public class GetAtrResponse : PipeResponse
+    {
+        public double result;
+
+        public GetAtrResponse() : base(256) { }
+
+        // Parse response data according to format AXAY
+        public GetAtrResponse Receive()
+        {
+            // One pipe read. On a fresh instance, a failed read leaves the buffer zeroed and
+            // yields 0.0.
+            result = ReadDouble();
+            return this;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace ForexSimulatorMT5.pipe
+{
+    // Send a message to the EA that instructs it to scroll the chart to a trade
+    public class NavigateToTradeMessage : PipeMessage
+    {
+        public NavigateToTradeMessage(int ticket)
+        {
+            Add(14);        // record type
+            Add(ticket);
+        }
+    }
+}

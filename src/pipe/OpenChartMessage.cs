@@ -1,0 +1,15 @@
+using ForexSimulatorMT5.model;
+
+namespace ForexSimulatorMT5.pipe
+{
+    // Send a message to the EA that instructs it to open a chart of given symbol and timeframe
+    public class OpenChartMessage : PipeMessage
+    {
+        public OpenChartMessage(string symbol, TIMEFRAME tf)
+        {
+            Add(10);        // record type
+            Add(symbol);
+            Add((int)tf);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using ForexSimulatorMT5.model;
+
+namespace ForexSimulatorMT5.pipe
+{
+    public class RefreshRatesResponse : PipeResponse
+    {
+        public string activeSymbol;
+        public TIMEFRAME activeTf;
+        public int clickedOpenOrderTicket, clickedClosedOrderTicket;
+
+        /// <summary>
+        /// 256 bytes caps one string read at 128 UTF-16 characters.
+        /// </summary>
+        public RefreshRatesResponse() : base(256) { }
+
+        // Parse response data according to format AXAY
+        public RefreshRatesResponse Receive()
+        {
+            // Must match the EA's reply order: symbol string (two messages), timeframe, then both
+            // clicked tickets.
+            activeSymbol = ReadString();
+            activeTf = (TIMEFRAME)ReadInt();
+            clickedOpenOrderTicket = ReadInt();
+            clickedClosedOrderTicket = ReadInt();
+            return this;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace ForexSimulatorMT5.pipe
+{
+    // Message containing the datetime we're rewinding to. Includes record type.
+    public class RewindMessage : PipeMessage
+    {
+        public RewindMessage(long time)
+        {
+            Add(6);     // record type
+            // An eight-byte long, unlike the int fields in most messages.
+            Add(time);  // datetime
+        }
+    }
+}

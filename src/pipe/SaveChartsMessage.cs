@@ -1,0 +1,12 @@
+namespace ForexSimulatorMT5.pipe
+{
+    // Message requesting EA to save charts, does not contain data. Includes record type.
+    public class SaveChartsMessage : PipeMessage
+    {
+        public SaveChartsMessage()
+        {
+            // Carries only the four-byte record type and no data.
+            Add(7);     // record type
+        }
+    }
+}

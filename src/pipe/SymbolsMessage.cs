@@ -1,0 +1,31 @@
+using ForexSimulatorMT5.model;
+using System.Collections.Generic;
+
+namespace ForexSimulatorMT5.pipe
+{
+    // Message containing a list of symbols. Includes record type.
+    public class SymbolsMessage : PipeMessage
+    {
+        public SymbolsMessage(List<Symbol> symbols, bool rewindingEnabled)
+        {
+            Add(5);     // record type
+
+            // The count precedes the flag and account currency. The symbol entries come after
+            // both.
+            Add(symbols.Count);
+            Add(rewindingEnabled);
+            Add(Simulation.Instance.settings.accountCurrency);
+            foreach (Symbol symbol in symbols)
+            {
+                Add(symbol.symbol);
+                // A missing base currency is sent as an empty string, because Add(string) cannot
+                // encode null.
+                Add(symbol.baseCur != null ? symbol.baseCur : "");
+                Add(symbol.quoteCur);
+                Add(symbol.digits);
+                Add(symbol.pipSizePts);
+                Add(symbol.lotSize);
+            }
+        }
+    }
+}
