@@ -4,7 +4,8 @@ namespace ForexSimulatorMT5
 {
     /// <summary>
     /// Description attributes hold the display text. Values follow member order, so reordering
-    /// changes the stored ints.
+    /// changes the stored ints. Both risk modes size from the stop distance, so each needs a
+    /// non-zero SL.
     /// </summary>
     public enum TRADE_SIZE_MODE
     {
@@ -28,6 +29,7 @@ namespace ForexSimulatorMT5
 
     /// <summary>
     /// TP_RATIO and TP_ATR follow TP_PRICE; inserting members shifts the values that follow.
+    /// TP_RATIO takes its distance from the stop loss, so it needs a non-zero SL.
     /// </summary>
     public enum TP_MODE
     {
@@ -60,6 +62,9 @@ namespace ForexSimulatorMT5
         BUY_SELL_LIMIT
     }
 
+    /// <summary>
+    /// Description texts serve as input labels, so renaming them changes what the user sees.
+    /// </summary>
     public enum PENDING_MODE
     {
         [Description("Pips:")]
@@ -68,6 +73,9 @@ namespace ForexSimulatorMT5
         PENDING_PRICE
     }
 
+    /// <summary>
+    /// Result of the second new-simulation window: go back a step or start.
+    /// </summary>
     public enum NEW_SIM_WIN2_RESULT
     {
         BACK,

@@ -1,6 +1,5 @@
 using ForexSimulatorMT5.exception;
 using ForexSimulatorMT5.model;
-using ForexSimulatorMT5.network;
 using System;
 using System.Collections.Generic;
 using System.IO;

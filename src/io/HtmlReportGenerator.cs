@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
-using System.Reflection.Metadata;
 using ForexSimulatorMT5.model;
 
 namespace ForexSimulatorMT5.io;

@@ -3,7 +3,7 @@ namespace ForexSimulatorMT5.model
     public class Candle
     {
         /// <summary>
-        /// Prices are integers. Chart aligns time to the start of a minute, in seconds.
+        /// Prices are integer points; time is Unix seconds. Chart aligns time to the start of a minute, in seconds.
         /// </summary>
         public int open, high, low, close;
         public long time;

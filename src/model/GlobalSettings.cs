@@ -9,38 +9,6 @@ using ForexSimulatorMT5.pipe;
 
 namespace ForexSimulatorMT5.model {
 
-   internal class SavedGlobalSettings {
-
-      [JsonInclude]
-      public string userEmail = "";
-      [JsonInclude]
-      public string userCode = "";
-      [JsonInclude]
-      public string dataFolder;
-      [JsonInclude]
-      public bool saveCredentials = true;
-      [JsonInclude]
-      public bool hideCode = false;
-      [JsonInclude]
-      public SimulationSettings lastSettings;
-      [JsonInclude]
-      public SortedSet<OrderTemplate> orderTemplates = new SortedSet<OrderTemplate>();
-      [JsonInclude]
-      public bool buyButtonFirst = true;
-      [JsonInclude]
-      public int defaultPendingDistance = 5;
-      [JsonInclude]
-      public int defaultSlDistance = 5;
-      [JsonInclude]
-      public int defaultTpDistance = 5;
-      [JsonInclude]
-      public List<Symbol> lastSelectedSymbols = new List<Symbol>();
-
-      public SavedGlobalSettings() { }
-
-
-   }
-
    public sealed class GlobalSettings {
 
       /// <summary>
@@ -176,6 +144,24 @@ namespace ForexSimulatorMT5.model {
          }
          set {
             saved.defaultTpDistance = value;
+         }
+      }
+
+      public int LiveModeLookbackMonths {
+         get {
+            return saved.liveModeLookbackMonths;
+         }
+         set {
+            saved.liveModeLookbackMonths = value;
+         }
+      }
+
+      public MODIFY_BUTTON_LOCATION ModifyButtonLocation {
+         get {
+            return saved.modifyButtonLocation;
+         }
+         set {
+            saved.modifyButtonLocation = value;
          }
       }
 

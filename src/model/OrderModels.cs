@@ -18,14 +18,24 @@ namespace ForexSimulatorMT5.model
         HIDDEN
     }
 
+    /// <summary>
+    /// REAL and FIXED pick between two ways of setting the spread.
+    /// </summary>
     public enum SPREAD_TYPE { REAL, FIXED }
 
+    /// <summary>
+    /// OTHER stands for any zone besides the two named ones.
+    /// </summary>
     public enum TIME_ZONE { GMT, NEW_YORK, OTHER }
 
+    /// <summary>
+    /// FROM_ARRAY is kept apart from the direct and reverse rate types.
+    /// </summary>
     public enum EXCHANGE_RATE_TYPE { DIRECT, REVERSE, FROM_ARRAY }
 
     /// <summary>
-    /// Numbering starts at 1, and a lower value means a higher impact.
+    /// Numbering starts at 1, and a lower value means a higher impact, so sorting ascending puts
+    /// HIGH first.
     /// </summary>
     public enum IMPACT
     {
@@ -36,7 +46,7 @@ namespace ForexSimulatorMT5.model
     }
 
     /// <summary>
-    /// BUY and SELL come first, followed by the four pending kinds.
+    /// BUY and SELL come first (the market orders), followed by the four pending kinds.
     /// </summary>
     public enum OrderType
     {

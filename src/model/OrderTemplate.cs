@@ -2,8 +2,6 @@ using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-using static ForexSimulatorMT5.model.AppDef;
-
 namespace ForexSimulatorMT5.model
 {
     /// <summary>
@@ -17,19 +15,25 @@ namespace ForexSimulatorMT5.model
         //================================================================
 
         //名前
-        [JsonInclude] public string name;
+        /// <summary>
+        /// Templates are ordered by this name through CompareTo. A null name makes that comparison
+        /// throw.
+        /// </summary>
+        [JsonInclude] public string name; // name may contain a path as "path/name" - for auto-save, the 'path' is used as field tag. Empty for auto-save settings.
 
         //エントリーロット
         [JsonInclude] public TRADE_SIZE_MODE tradeSizeMode;
-        [JsonInclude] public decimal lots;
+        [JsonInclude] public decimal lots; // lots amount. Type decimal is used for easy conversion to real number, to be integrated with the simulation
 
         //損切りテンプレ
         [JsonInclude] public SL_MODE slMode;
         [JsonInclude] public decimal sl;
+        // can be 0 in auto-save settings: in this cases means sl.text == ""
 
         //利確テンプレ
         [JsonInclude] public TP_MODE tpMode;
         [JsonInclude] public decimal tp;
+        // can be 0 in auto-save settings: in this cases means tp.text == ""
 
         [JsonInclude]
         public PENDING_TYPE pendingType;
@@ -38,6 +42,7 @@ namespace ForexSimulatorMT5.model
         public PENDING_MODE pendingMode;
         [JsonInclude]
         public decimal pending;
+        // can be 0 in auto-save settings: in this cases means pending.text == ""
 
         [JsonInclude]
         public bool oco;

@@ -1,6 +1,5 @@
 using ForexSimulatorMT5.io;
 using ForexSimulatorMT5.userActions;
-using ForexSimulatorMT5.win;
 using System.Text.Json.Serialization;
 
 namespace ForexSimulatorMT5.model

@@ -175,6 +175,7 @@ namespace ForexSimulatorMT5.model
 		[JsonInclude] public double profit;
 		[JsonInclude] public int pointProfit;
 		[JsonInclude] public double commission;
+		[JsonInclude] public string comment;
 
 		public Operation()
 		{
@@ -211,6 +212,7 @@ namespace ForexSimulatorMT5.model
 			stopLoss = ord.stopLoss;
 			takeProfit = ord.takeProfit;
 			commission = ord.commission;
+			comment = ord.comment;
 		}
 
 		[JsonIgnore]
@@ -261,6 +263,12 @@ namespace ForexSimulatorMT5.model
 		public string PriceStr => Utils.PriceAsString(price, Simulation.Instance.GetSymbol(symbolId).digits);
 
 		[JsonIgnore]
+		public string StopLossStr => Utils.PriceAsString(stopLoss, Simulation.Instance.GetSymbol(symbolId).digits);
+
+		[JsonIgnore]
+		public string TakeProfitStr => Utils.PriceAsString(takeProfit, Simulation.Instance.GetSymbol(symbolId).digits);
+
+		[JsonIgnore]
 		public string ProfitStr => string.Format(GlobalSettings.Instance.cultureInfo, "{0:0.00}", profit);
 
 		[JsonIgnore]
@@ -284,6 +292,16 @@ namespace ForexSimulatorMT5.model
 			// Partial closes, stop outs and the end-of-simulation close all count as closing a
 			// market order. That decides the "Close " label in ShortOpTypeStr.
 			return type == OperationType.CLOSE_MARKET || type == OperationType.PARTIAL_CLOSE || type == OperationType.SL || type == OperationType.STOPOUT || type == OperationType.TP || type == OperationType.PARTIAL_TP || type == OperationType.CLOSE_AT_END;
+		}
+
+		public static bool IsCancelPendingOperation(OperationType type)
+		{
+			return type == OperationType.DEL_PENDING || type == OperationType.DEL_PENDING_NO_MARGIN || type == OperationType.DEL_PENDING_OCO || type == OperationType.DEL_AT_END || type == OperationType.DEL_PENDING_NO_EQ_FOR_COMMISSION;
+		}
+
+		public static bool IsExecuteOrCancelOperation(OperationType type)
+		{
+			return type == OperationType.EXECUTE_PENDING || IsCancelPendingOperation(type);
 		}
 
 		public static string OperationTypeToString(OperationType type)

@@ -13,6 +13,8 @@ namespace ForexSimulatorMT5.model
         [JsonInclude] public double sumLosses;
         [JsonInclude] public int curConsecutiveTrades;
         [JsonInclude] public double curConsecutivePL;
+        [JsonInclude] public int nWinningSeries;   // number of winning streaks started so far
+        [JsonInclude] public int nLosingSeries;    // number of losing streaks started so far
 
         [JsonInclude] public double maxBalance;
         [JsonInclude] public double absoluteDrawdown;
@@ -24,6 +26,7 @@ namespace ForexSimulatorMT5.model
         [JsonInclude] public double grossProfit;
         [JsonInclude] public double grossLoss;
         [JsonInclude] public double profitFactor;
+        [JsonInclude] public double recoveryFactor;
         [JsonInclude] public double expectedPayoff;
         [JsonInclude] public int nClosedTrades;
         [JsonInclude] public int longTrades;
@@ -37,9 +40,15 @@ namespace ForexSimulatorMT5.model
         [JsonInclude] public double avgProfitTrade;
         [JsonInclude] public double avgLossTrade;
         [JsonInclude] public int maxConsecutiveNumberOfWins;
+        [JsonInclude] public double maxConsecutiveNumberOfWins_Amount;     // profit of the longest winning streak
         [JsonInclude] public int maxConsecutiveNumberOfLosses;
+        [JsonInclude] public double maxConsecutiveNumberOfLosses_Amount;   // loss of the longest losing streak
         [JsonInclude] public double maxConsecutiveProfit;
+        [JsonInclude] public int maxConsecutiveProfit_Count;               // trades in the most profitable streak
         [JsonInclude] public double maxConsecutiveLoss;
+        [JsonInclude] public int maxConsecutiveLoss_Count;                 // trades in the most losing streak
+        [JsonInclude] public double averageConsecutiveWins;                // average length of a winning streak
+        [JsonInclude] public double averageConsecutiveLosses;              // average length of a losing streak
 
         // https://www.mql5.com/en/articles/217#!tab=article
 
@@ -131,12 +140,20 @@ namespace ForexSimulatorMT5.model
                         {
                             curConsecutivePL = realTradeProfit;
                             curConsecutiveTrades = 1;
+                            nWinningSeries += 1;
                         }
 
                         if (curConsecutiveTrades > maxConsecutiveNumberOfWins)
+                        {
                             maxConsecutiveNumberOfWins = curConsecutiveTrades;
+                            maxConsecutiveNumberOfWins_Amount = curConsecutivePL;
+                        }
                         if (curConsecutivePL > maxConsecutiveProfit)
+                        {
                             maxConsecutiveProfit = curConsecutivePL;
+                            maxConsecutiveProfit_Count = curConsecutiveTrades;
+                        }
+                        averageConsecutiveWins = Math.Round((double)profitTrades / nWinningSeries, 2);
                     }
                     else if(realTradeProfit < -0.0001)
                     {
@@ -158,12 +175,20 @@ namespace ForexSimulatorMT5.model
                         {
                             curConsecutivePL = realTradeProfit;
                             curConsecutiveTrades = 1;
+                            nLosingSeries += 1;
                         }
 
                         if (curConsecutiveTrades > maxConsecutiveNumberOfLosses)
+                        {
                             maxConsecutiveNumberOfLosses = curConsecutiveTrades;
+                            maxConsecutiveNumberOfLosses_Amount = curConsecutivePL;
+                        }
                         if (curConsecutivePL < maxConsecutiveLoss)
+                        {
                             maxConsecutiveLoss = curConsecutivePL;
+                            maxConsecutiveLoss_Count = curConsecutiveTrades;
+                        }
+                        averageConsecutiveLosses = Math.Round((double)lossTrades / nLosingSeries, 2);
 
                     }
                     else
@@ -186,6 +211,9 @@ namespace ForexSimulatorMT5.model
                 // Stored after the loop so the next call starts after the last processed order.
                 nClosedTrades = newClosedTrades;
             }
+
+            // Net profit of closed trades over the largest money drawdown (stored negative).
+            recoveryFactor = maxMoneyDrawdown > -0.01 ? 0.0 : Math.Round((grossProfit + grossLoss) / -maxMoneyDrawdown, 2);
         }
 
 

@@ -156,7 +156,8 @@ namespace ForexSimulatorMT5.model
             }
 
             // set all rates to 1.0
-            Array.Fill(accountCurrencyExchangeRates, 1.0);
+            for (int i = 0; i < accountCurrencyExchangeRates.Length; i++)
+                accountCurrencyExchangeRates[i] = 1.0;
 
             rateType = EXCHANGE_RATE_TYPE.FROM_ARRAY;
 

@@ -1,6 +1,7 @@
 namespace ForexSimulatorMT5.model
 {
     /// <summary>
+    /// The timeframes implemented in the simulator. They correspond to timeframes in MT5.
     /// Each value is minutes per bar: H4 = 4 × 60 = 240. Monthly counts 30 days, so 30 × 1440 =
     /// 43200.
     /// </summary>

@@ -3,7 +3,7 @@ namespace ForexSimulatorMT5.pipe
     public class EmptyResponse : PipeResponse
     {
         /// <summary>
-        /// A 4096-byte buffer, of which only the first four bytes are decoded.
+        /// A 4096-byte buffer, of which only four bytes are read and decoded.
         /// </summary>
         public EmptyResponse() : base(4096)
         {

@@ -9,8 +9,7 @@ namespace ForexSimulatorMT5.pipe
         // Parse response data according to format AXAY
         public GetAtrResponse Receive()
         {
-            // One pipe read. On a fresh instance, a failed read leaves the buffer zeroed and
-            // yields 0.0.
+            // Eight bytes. A failed read leaves the buffer zeroed and yields 0.0.
             result = ReadDouble();
             return this;
         }

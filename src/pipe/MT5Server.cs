@@ -10,8 +10,8 @@ namespace ForexSimulatorMT5.pipe
     {
         /// <summary>
         /// Created eagerly, so the pipe is opened with GlobalSettings.Instance.pipeName the first
-        /// time this class is touched. The pipe allows a single client, message mode and
-        /// asynchronous I/O.
+        /// time this class is touched. The pipe allows a single client, message mode (byte mode
+        /// where the platform lacks it) and asynchronous I/O.
         /// </summary>
         private static MT5Server instance = new MT5Server();
         private NamedPipeServerStream pipeServer;
@@ -28,8 +28,16 @@ namespace ForexSimulatorMT5.pipe
         // Private as we enforce singleton
         private MT5Server()
         {
-            // Create pipe server object
-            pipeServer = new NamedPipeServerStream(GlobalSettings.Instance.pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+            // Create pipe server object. Message mode where the platform has it (Mono has not), byte
+            // mode elsewhere: PipeResponse reads each value by its exact size, so either works.
+            try
+            {
+                pipeServer = new NamedPipeServerStream(GlobalSettings.Instance.pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                pipeServer = new NamedPipeServerStream(GlobalSettings.Instance.pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            }
         }
 
         // Set delegates for connection and pipe breakage. Required for our connection to work.
@@ -109,7 +117,12 @@ namespace ForexSimulatorMT5.pipe
         {
             try
             {
-                pipeServer.WriteAsync(msg, 0, length);
+                if (IsConnected())
+                {
+                    // The write is not awaited, so exceptions raised later in the write are not
+                    // caught here.
+                    pipeServer.WriteAsync(msg, 0, length);
+                }
             }
             catch (Exception e)
             {
@@ -119,14 +132,17 @@ namespace ForexSimulatorMT5.pipe
             }
         }
 
-        // Receive a message from MT5 EA. Error handling is performed inside the function.
-        public int Receive(byte[] msg)
+        // Receive up to count bytes from MT5 EA into msg at offset. Error handling is performed inside the function.
+        public int Receive(byte[] msg, int offset, int count)
         {
             try
             {
-                // In message mode one Read returns at most one message, blocking until it arrives.
-                // Any part longer than msg.Length is left for the next Read.
-                return pipeServer.Read(msg, 0, msg.Length);
+                // Blocks until data arrives. One Read returns at most count bytes, and in message
+                // mode at most one message; whatever is left stays for the next Read.
+                if (IsConnected())
+                {
+                    return pipeServer.Read(msg, offset, count);
+                }
             }
             catch (Exception e)
             {
@@ -134,7 +150,8 @@ namespace ForexSimulatorMT5.pipe
                 Utils.AddLog(e.ToString());
                 pipeBrokenDelegate.Invoke();
             }
-            // 0 is returned on failure, so a caller cannot tell it apart from a zero-length read.
+            // 0 is returned when not connected or on failure, so a caller cannot tell it apart from
+            // a zero-length read.
             return 0;
         }
 

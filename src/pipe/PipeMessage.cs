@@ -3,6 +3,7 @@ using System.Text;
 namespace ForexSimulatorMT5.pipe
 {
     // Class containing a pipe message to send. Handles dynamic array resizing and conversion to bytes.
+    // Builds a binary message in host byte order; ints and bools take 4 bytes, longs and doubles 8.
     public class PipeMessage
     {
         /// <summary>

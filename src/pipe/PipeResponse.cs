@@ -5,44 +5,60 @@ namespace ForexSimulatorMT5.pipe
     // Class that reads a pipe response from MT5 EA and gives access to it's contents.
     public class PipeResponse
     {
-        // Size must be bounded so the class can read given amount of data only once (only need first N bytes, so have to read whole buffer)
+        // Buffer for one value at a time; grows when a string needs more room.
         private byte[] bytes;
 
         // Create a new PipeResponse with given bytes buffer size
         public PipeResponse(int size)
         {
-            // The size also caps a single read. A longer message is split across later reads.
             bytes = new byte[size];
         }
 
+        // Fill the first count bytes of the buffer, reading as often as needed, so a value parses the
+        // same whether or not the pipe keeps message boundaries. Returns how many bytes arrived,
+        // fewer only when the connection fails; the buffer is zeroed then.
+        private int Receive(int count)
+        {
+            if (count > bytes.Length)
+                Array.Resize(ref bytes, count);
+            int received = 0;
+            while (received < count)
+            {
+                int len = MT5Server.Instance.Receive(bytes, received, count - received);
+                if (len <= 0)
+                {
+                    Array.Clear(bytes, 0, bytes.Length);
+                    break;
+                }
+                received += len;
+            }
+            return received;
+        }
 
-        // Read an int from the pipe stream. If connection is not working, returns 0.
+        // Read an int (4 bytes) from the pipe stream. If connection is not working, returns 0.
         protected int ReadInt()
         {
-            // Each call consumes one whole pipe message and decodes only its first four bytes, so
-            // the EA must send every value as its own message.
-            MT5Server.Instance.Receive(bytes);
+            Receive(4);
             return BitConverter.ToInt32(bytes, 0);
         }
 
-        // Read a double from the pipe stream. If connection is not working, returns 0.0.
+        // Read a double (8 bytes) from the pipe stream. If connection is not working, returns 0.0.
         protected double ReadDouble()
         {
-            MT5Server.Instance.Receive(bytes);
+            Receive(8);
             return BitConverter.ToDouble(bytes, 0);
         }
 
         // Read a string from the pipe stream. If connection is not working, returns empty string.
         protected string ReadString()
         {
-            // A string arrives as two messages, the length and then the UTF-16 bytes. A zero
-            // length skips the second read, so the EA must not send an empty text message.
+            // Same layout as PipeMessage writes: an int count of UTF-16 characters, then 2 bytes
+            // per character. A zero count has no text bytes after it.
             int stringLength = ReadInt();
             if (stringLength == 0)
                 return "";
 
-            int len = MT5Server.Instance.Receive(bytes);
-            // Decodes the bytes actually received. The length prefix is only checked for zero.
+            int len = Receive(2 * stringLength);
             return Encoding.Unicode.GetString(bytes, 0, len);
         }
     }

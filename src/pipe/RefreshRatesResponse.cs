@@ -9,14 +9,14 @@ namespace ForexSimulatorMT5.pipe
         public int clickedOpenOrderTicket, clickedClosedOrderTicket;
 
         /// <summary>
-        /// 256 bytes caps one string read at 128 UTF-16 characters.
+        /// 256 bytes hold a string of 128 UTF-16 characters; longer ones grow the buffer.
         /// </summary>
         public RefreshRatesResponse() : base(256) { }
 
         // Parse response data according to format AXAY
         public RefreshRatesResponse Receive()
         {
-            // Must match the EA's reply order: symbol string (two messages), timeframe, then both
+            // Must match the EA's reply order: symbol string (length, then text), timeframe, then both
             // clicked tickets.
             activeSymbol = ReadString();
             activeTf = (TIMEFRAME)ReadInt();

@@ -1,6 +1,6 @@
 namespace ForexSimulatorMT5.pipe
 {
-    // Message requesting EA to save charts, does not contain data. Includes record type.
+    // Message requesting EA to save charts, does not contain data. Includes record type. The reply is SaveChartsResponse.
     public class SaveChartsMessage : PipeMessage
     {
         public SaveChartsMessage()

@@ -9,7 +9,7 @@ namespace ForexSimulatorMT5.pipe
         public string path;
         
         /// <summary>
-        /// 4096 bytes caps each string read at 2048 UTF-16 characters.
+        /// 4096 bytes hold a string of 2048 UTF-16 characters; longer ones grow the buffer.
         /// </summary>
         public SaveChartsResponse() : base(4096) { }
 

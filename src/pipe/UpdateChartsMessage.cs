@@ -6,7 +6,7 @@ namespace ForexSimulatorMT5.pipe
     // Message containing candles from all symbols / timeframes. Includes record type.
     public class UpdateChartsMessage : PipeMessage
     {
-        public UpdateChartsMessage(List<Symbol> symbols, bool display)
+        public UpdateChartsMessage(List<Symbol> symbols, bool display = true)
         {
             int totalCandles = 0;
             Add(8);             // record type

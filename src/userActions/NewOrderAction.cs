@@ -12,6 +12,9 @@ namespace ForexSimulatorMT5.userActions
     /// </summary>
     public class NewOrderAction : UserAction
     {
+        /// <summary>
+        /// Prices are integers in points of the symbol, not doubles.
+        /// </summary>
         [JsonInclude]
         public OrderType type;
         [JsonInclude]

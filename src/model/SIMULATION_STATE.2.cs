@@ -1,5 +1,0 @@
-namespace ForexSimulatorMT5.model;
-/// <summary>
-/// Every state but NORMAL marks a reason the run stopped.
-/// </summary>
-public enum SIMULATION_STATE { NORMAL, END_TIME_REACHED, BANKRUPT, NO_MORE_TICKS, DEMO_EXPIRED }
