@@ -36,8 +36,9 @@ namespace ForexSimulatorMT5.model {
          // locales.
          this.cultureInfo = (CultureInfo)CultureInfo.InvariantCulture.Clone();
          this.cultureInfo.NumberFormat.NumberGroupSeparator = "";
-         // LoadSettings runs in the constructor, so it may not use Instance.
-         this.myVersion = new Version(Application.ProductVersion);
+         // LoadSettings runs in the constructor, so it may not use Instance. The product version may
+         // carry build metadata after '+' (e.g. 1.0.0+commit), which Version cannot parse.
+         this.myVersion = new Version(Application.ProductVersion.Split('+')[0]);
          this.LoadSettings();
       }
 
@@ -147,6 +148,15 @@ namespace ForexSimulatorMT5.model {
          }
       }
 
+      public int AtrPeriod {
+         get {
+            return saved.atrPeriod;
+         }
+         set {
+            saved.atrPeriod = value;
+         }
+      }
+
       public int LiveModeLookbackMonths {
          get {
             return saved.liveModeLookbackMonths;
@@ -162,6 +172,72 @@ namespace ForexSimulatorMT5.model {
          }
          set {
             saved.modifyButtonLocation = value;
+         }
+      }
+
+      public Keys HotkeyPlayPause {
+         get {
+            return saved.hotkeyPlayPause;
+         }
+      }
+
+      public Keys HotkeyIncSpeed {
+         get {
+            return saved.hotkeyIncSpeed;
+         }
+      }
+
+      public Keys HotkeyDecSpeed {
+         get {
+            return saved.hotkeyDecSpeed;
+         }
+      }
+
+      public Keys HotkeyNextBar {
+         get {
+            return saved.hotkeyNextBar;
+         }
+      }
+
+      public Keys HotkeyPrevBar {
+         get {
+            return saved.hotkeyPrevBar;
+         }
+      }
+
+      public Keys HotkeyBuy {
+         get {
+            return saved.hotkeyBuy;
+         }
+      }
+
+      public Keys HotkeySell {
+         get {
+            return saved.hotkeySell;
+         }
+      }
+
+      public Keys HotkeyCloseLosing {
+         get {
+            return saved.hotkeyCloseLosing;
+         }
+      }
+
+      public Keys HotkeyCloseWinning {
+         get {
+            return saved.hotkeyCloseWinning;
+         }
+      }
+
+      public Keys HotkeyCloseAll {
+         get {
+            return saved.hotkeyCloseAll;
+         }
+      }
+
+      public HOTKEY_MODIFIER HotkeyModifier {
+         get {
+            return saved.hotkeyModifier;
          }
       }
 

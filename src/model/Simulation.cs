@@ -86,6 +86,7 @@ public sealed class Simulation
             symbol.Rewind();
         }
         account = new Account(settings.startingBalance);
+        statistics = new Statistics();
         operations.Clear();
         closedMarketOrders.Clear();
         marketOrders.Clear();
@@ -450,6 +451,7 @@ public sealed class Simulation
             ord.type = (ord.IsLong ? OrderType.BUY : OrderType.SELL);
             ord.initialSL = ord.stopLoss; // it is possible that the user changes the original SL/TP
             ord.commission = settings.CalcCommission(ord.lots);
+            ord.closePrice = ord.IsLong ? tick.Bid : tick.Ask; // a pending order tracked its entry side
             ord.UpdateProfitLoss();
             marketOrders.Add(ord);
             Operation op = new(ord, OperationType.EXECUTE_PENDING);

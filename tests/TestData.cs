@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.IO;
+using ForexSimulatorMT5.io;
+using ForexSimulatorMT5.model;
+
+namespace ForexSimulatorMT5.Tests;
+
+/// <summary>
+/// Shared test data: tick files written with the program's TickFileBuilder into a temporary data
+/// folder (GlobalSettings.DataFolder points there), and a Simulation preset with them.
+/// Simulation and GlobalSettings are singletons, so tests run serially and each starts with Preset.
+/// </summary>
+public static class TestData
+{
+    /// <summary>Monday 2024-01-08 00:00 UTC: the day the test ticks start on.</summary>
+    public static readonly long Monday = Utils.ToUnixTime(new DateTime(2024, 1, 8));
+
+    /// <summary>Temporary folder holding the tick files; it is GlobalSettings' DataFolder.</summary>
+    public static readonly string Folder = Path.Combine(Path.GetTempPath(), "simtests_" + System.Diagnostics.Process.GetCurrentProcess().Id);
+
+    static TestData()
+    {
+        Directory.CreateDirectory(Folder);
+        GlobalSettings.Instance.DataFolder = Folder;
+        // MT5Server opens its pipe under this name the first time it is touched (Simulation sends
+        // chart updates through it; nothing is sent while no terminal is connected).
+        GlobalSettings.Instance.pipeName ??= "simtests_" + System.Diagnostics.Process.GetCurrentProcess().Id;
+    }
+
+    /// <summary>One tick: Unix time (UTC seconds), bid and ask in points.</summary>
+    public static (long time, int bid, int ask) T(long time, int bid, int ask) => (time, bid, ask);
+
+    /// <summary>Ticks every stepSeconds from start with the given bids; ask = bid + 10 points.</summary>
+    public static (long time, int bid, int ask)[] Series(long start, int stepSeconds, params int[] bids)
+    {
+        var ticks = new (long time, int bid, int ask)[bids.Length];
+        for (int i = 0; i < bids.Length; i++)
+            ticks[i] = (start + (long)i * stepSeconds, bids[i], bids[i] + 10);
+        return ticks;
+    }
+
+    /// <summary>
+    /// Writes the Dukascopy tick file of symbol (e.g. EURUSD_Dukascopy.ctf) with the given ticks,
+    /// which must be in time order; returns its path.
+    /// </summary>
+    public static string WriteTicks(string symbol, params (long time, int bid, int ask)[] ticks)
+    {
+        string path = TickFileUtils.FullCtfFilePath(symbol, TICK_PROVIDER.Dukascopy);
+        var builder = new TickFileBuilder(path, new DukascopyInfo().NumberOfDigits(symbol));
+        builder.Create();
+        for (int i = 0; i < ticks.Length;)
+        {
+            int day = Utils.TimeToDayNumber(ticks[i].time);
+            int n = 0;
+            while (i + n < ticks.Length && Utils.TimeToDayNumber(ticks[i + n].time) == day)
+                n++;
+            builder.AddDay(DayBytes(new ArraySegment<(long, int, int)>(ticks, i, n)), day);
+            i += n;
+        }
+        builder.Close();
+        return path;
+    }
+
+    /// <summary>One day's data as TickFileBuilder.AddDay takes it; the ticks must lie in one day.</summary>
+    public static byte[] DayBytes(IList<(long time, int bid, int ask)> ticks)
+    {
+        var ms = new MemoryStream();
+        var w = new BinaryWriter(ms);
+        w.Write(ticks.Count);
+        foreach (var t in ticks)
+        {
+            w.Write((int)(t.time % Utils.DAY_SECONDS) * 1000);
+            w.Write(t.bid);
+            w.Write(t.ask);
+        }
+        return ms.ToArray();
+    }
+
+    /// <summary>
+    /// Settings of a GMT Dukascopy simulation in USD with 10000 balance, leverage 100, no
+    /// commission, starting at startingTime, charts from one day before.
+    /// </summary>
+    public static SimulationSettings Settings(long startingTime) => new SimulationSettings
+    {
+        provider = TICK_PROVIDER.Dukascopy,
+        timeZone = TIME_ZONE.GMT,
+        startingTime = startingTime,
+        lookbackDays = 1,
+    };
+
+    /// <summary>Symbols built from DukascopyInfo, with symbolId = position in the list.</summary>
+    public static List<Symbol> Symbols(params string[] names)
+    {
+        var list = new List<Symbol>();
+        foreach (string name in names)
+            list.Add(new Symbol(name, new DukascopyInfo()) { symbolId = list.Count });
+        return list;
+    }
+
+    /// <summary>
+    /// Presets the simulation (not a demo) with settings (default: Settings(Monday)) and the
+    /// symbols, whose tick files must exist. Returns Simulation.Instance.
+    /// </summary>
+    public static Simulation Preset(SimulationSettings? settings, params string[] symbols)
+    {
+        GlobalSettings.Instance.isDemo = false;
+        var sim = Simulation.Instance;
+        sim.Preset(settings ?? Settings(Monday), Symbols(symbols));
+        return sim;
+    }
+
+    /// <summary>Preset, then PrepareCharts up to the starting time: ready for RunForward and orders.</summary>
+    public static Simulation Start(SimulationSettings? settings, params string[] symbols)
+    {
+        var sim = Preset(settings, symbols);
+        sim.PrepareCharts(sim.settings.startingTime, new NoProgress());
+        return sim;
+    }
+
+    private class NoProgress : IProgress<ProgressItem>
+    {
+        public void Report(ProgressItem value) { }
+    }
+}
