@@ -423,7 +423,6 @@ namespace ForexSimulatorMT5 {
             Text = "Economic News";
             FormClosing += CalendarWindow_FormClosing;
             Load += CalendarWindow_Load;
-            DpiChanged += CalendarWindow_DpiChanged;
             KeyDown += CalendarWindow_KeyDown;
             panel1.ResumeLayout(false);
             panel1.PerformLayout();

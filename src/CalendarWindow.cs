@@ -279,11 +279,8 @@ namespace ForexSimulatorMT5 {
         }
 
         private bool AcceptedByFilters(EconomicEvent ev) {
-            // Item 0 is "All", which LoadEvents always inserts first. Index 1 is whatever currency
-            // sorts first, so checking it also lets every currency through. This throws if the
-            // list holds only "All".
+            // Item 0 is "All", which LoadEvents always inserts first.
             if (!currFilter.GetItemChecked(0) &&
-                !currFilter.GetItemChecked(1) &&
                 !currFilter.CheckedItems.Contains(ev.currency)) {
                 return false;
             }
@@ -379,10 +376,6 @@ namespace ForexSimulatorMT5 {
             // currency filter.
             currFilter.Select(0, 0);
             UpdateAll();
-        }
-
-        private void CalendarWindow_DpiChanged(object sender, DpiChangedEventArgs e) {
-            newsGrid.AutoResizeColumns();
         }
     }
 }

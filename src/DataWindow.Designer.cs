@@ -356,7 +356,6 @@ namespace ForexSimulatorMT5 {
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "Data Center";
             Load += DataWindow_Load;
-            DpiChanged += DataWindow_DpiChanged;
             groupBox1.ResumeLayout(false);
             panel3.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)dataGridView).EndInit();

@@ -461,11 +461,5 @@ namespace ForexSimulatorMT5 {
         private void closeBtn_Click(object sender, EventArgs e) {
             Close();
         }
-
-        private void DataWindow_DpiChanged(object sender, DpiChangedEventArgs e) {
-            // Column widths are recomputed after a DPI change so auto-sized columns fit the new
-            // scale.
-            dataGridView.AutoResizeColumns();
-        }
     }
 }

@@ -83,7 +83,7 @@ namespace ForexSimulatorMT5
         private DataGridViewLinkColumn oco;
         private DataGridViewLinkColumn close;
         private DataGridViewLinkColumn comment;
-        private Chart chart;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chart;
         private Panel panel9;
         private Panel panel8;
         private DataGridViewTextBoxColumn corder;
@@ -678,5 +678,85 @@ namespace ForexSimulatorMT5
         private List<Order> sortedClosedOrders = new List<Order>();
         private int clsdSortedColumn = -1;
         private bool clsdSortedAscending = true;
+
+        /// <summary>
+        /// Names of the statistics rows, one per row that statsDataGrid_CellValueNeeded fills.
+        /// Rows 0 and 9 are section headers; row 8 is an empty gap after the rows that change with
+        /// every tick.
+        /// </summary>
+        private readonly string[] firstStatsColumn =
+        {
+            "Account",
+            "Total net profit",
+            "Floating profit/loss",
+            "Equity change",
+            "Absolute drawdown",
+            "Maximal drawdown",
+            "Relative drawdown",
+            "Recovery factor",
+            "",
+            "Trades",
+            "Gross profit",
+            "Gross loss",
+            "Expected payoff",
+            "Profit factor",
+            "Total trades",
+            "Profit trades",
+            "Loss trades",
+            "Largest profit trade",
+            "Largest loss trade",
+            "Average profit trade",
+            "Average loss trade",
+            "Long trades",
+            "Short trades",
+            "Long trades won",
+            "Short trades won",
+            "Max. consecutive wins",
+            "Max. consecutive losses",
+            "Max. consecutive profit",
+            "Max. consecutive loss",
+            "Average consecutive wins",
+            "Average consecutive losses",
+            "Commissions"
+        };
+
+        /// <summary>
+        /// Descriptions of the statistics rows, in the same order as firstStatsColumn.
+        /// </summary>
+        private readonly string[] thirdStatsColumn =
+        {
+            "Description",
+            "Balance minus the starting balance (closed trades, commissions included)",
+            "Profit or loss of the open trades",
+            "Equity minus the starting balance (closed and open trades)",
+            "Lowest equity below the starting balance (and in % of it)",
+            "Largest fall of equity from the highest balance (and in % of that balance)",
+            "Largest fall of equity in % of the highest balance (and in money)",
+            "Net profit of closed trades divided by the maximal drawdown",
+            "",
+            "",
+            "Sum of all winning trades (commissions included)",
+            "Sum of all losing trades (commissions included)",
+            "Average result of a closed trade",
+            "Gross profit divided by gross loss",
+            "Number of closed trades",
+            "Number of trades closed with a profit",
+            "Number of trades closed with a loss",
+            "Best closed trade",
+            "Worst closed trade",
+            "Gross profit divided by the number of profit trades",
+            "Gross loss divided by the number of loss trades",
+            "Number of closed buy trades",
+            "Number of closed sell trades",
+            "Buy trades closed with a profit",
+            "Sell trades closed with a profit",
+            "Longest series of profit trades",
+            "Longest series of loss trades",
+            "Largest profit of a series of winning trades",
+            "Largest loss of a series of losing trades",
+            "Average number of trades in a winning series",
+            "Average number of trades in a losing series",
+            "Commissions paid for closed and open trades"
+        };
     }
 }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 using ForexSimulatorMT5.model;
 
 namespace ForexSimulatorMT5
@@ -268,6 +269,14 @@ namespace ForexSimulatorMT5
         public static void SetFormAboveMT4Window(Form form)
         {
             form.TopMost = true;
+        }
+
+        /// <summary>
+        /// A copy through the same JSON form that the settings are saved in.
+        /// </summary>
+        public static T DeepCopy<T>(this T value)
+        {
+            return JsonSerializer.Deserialize<T>(JsonSerializer.Serialize(value))!;
         }
 
         public static string GetDescription(this Enum value)

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 
 namespace ForexSimulatorMT5;
 

@@ -123,13 +123,13 @@ public partial class VisualOrderWindow : MyFormBase
 
     private void StartVisualModeOnCharts()
     {
-        // A zero price goes with a line that is OFF; market orders have no entry line.
+        // A zero price goes with a line that is NONE; market orders have no entry line.
         pipe.MT5Server.Instance.Send(new pipe.SetVisualModeMessage(
             new pipe.VisualModeState(
                 sym.symbol,
-                slBox.Checked ? pipe.VISUAL_MODE.ON : pipe.VISUAL_MODE.OFF,
-                tpBox.Checked ? pipe.VISUAL_MODE.ON : pipe.VISUAL_MODE.OFF,
-                IsMarket() ? pipe.VISUAL_MODE.OFF : pipe.VISUAL_MODE.ON,
+                slBox.Checked ? pipe.VISUAL_MODE.NEW_ORDER : pipe.VISUAL_MODE.NONE,
+                tpBox.Checked ? pipe.VISUAL_MODE.NEW_ORDER : pipe.VISUAL_MODE.NONE,
+                IsMarket() ? pipe.VISUAL_MODE.NONE : pipe.VISUAL_MODE.NEW_ORDER,
                 slBox.Checked ? slLine : 0,
                 tpBox.Checked ? tpLine : 0,
                 IsMarket() ? 0 : apLine)));

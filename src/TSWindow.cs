@@ -1,0 +1,65 @@
+using System;
+using System.Windows.Forms;
+using ForexSimulatorMT5.model;
+using ForexSimulatorMT5.userActions;
+
+namespace ForexSimulatorMT5;
+
+/// <summary>
+/// Sets the trailing stop of an order (ModTrailingStopAction): once the profit reaches "start"
+/// pips, the SL follows the price at "stop" pips. Remove sets both to zero, which the order reads
+/// as no trailing stop.
+/// </summary>
+public partial class TSWindow : MyFormBase
+{
+    private Order order;
+    private Simulation sim;
+
+    public TSWindow(Order order)
+    {
+        this.order = order;
+        sim = Simulation.Instance;
+
+        InitializeComponent();
+
+        orderLbl.Text = "#" + order.ticket + "  " + order.TypeStr + " " + order.LotsStr + " " + order.GetSymbol().symbol;
+        if (order.trailingStop > 0)
+        {
+            stopBox.Value = order.trailingStop;
+            startBox.Value = order.trailingStart;
+        }
+        else
+            removeBtn.Enabled = false;
+    }
+
+    private void okBtn_Click(object sender, EventArgs e)
+    {
+        int stop = (int)stopBox.Value;
+        int start = (int)startBox.Value;
+        Symbol s = order.GetSymbol();
+
+        // The trailed SL sits "stop" pips from the price; Simulation refuses an SL closer than the
+        // stop level.
+        if (stop * s.pipSizePts < s.stopLevelPts)
+        {
+            Utils.ShowWarningMessage(this, "Trailing stop is too close to the market price. It must be at least " + s.PointsToPipsString(s.stopLevelPts) + " pips.");
+            return;
+        }
+
+        new ModTrailingStopAction(sim.CurrentTime, order.ticket, stop, start).Execute(sim);
+        DialogResult = DialogResult.OK;
+        Close();
+    }
+
+    private void removeBtn_Click(object sender, EventArgs e)
+    {
+        new ModTrailingStopAction(sim.CurrentTime, order.ticket, 0, 0).Execute(sim);
+        DialogResult = DialogResult.OK;
+        Close();
+    }
+
+    private void cancelBtn_Click(object sender, EventArgs e)
+    {
+        Close();
+    }
+}

@@ -1,0 +1,164 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using ForexSimulatorMT5.model;
+using OfficeOpenXml;
+using static ForexSimulatorMT5.Tests.TestData;
+
+namespace ForexSimulatorMT5.Tests;
+
+/// <summary>
+/// The trade list and its order dialogs, driven through their own handlers as a click would.
+/// EURUSD rises one point every 10 minutes from Monday (bid 110000 + tick number, ask = bid + 10),
+/// so buys gain and sells lose; one lot moves 1.0 USD per point.
+/// </summary>
+public class Issue7Tests
+{
+    private const int H = 3600;
+
+    private static Simulation StartSim()
+    {
+        WriteTicks("EURUSD", Series(Monday, 600, Enumerable.Range(110000, 144).ToArray()));
+        return Start(Settings(Monday + H), "EURUSD");
+    }
+
+    private static T Field<T>(object o, string name)
+    {
+        var type = o.GetType();
+        while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            type = type.BaseType;     // the save dialog's parts are FileDialog's
+        return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+
+    private static void Call(object o, string handler, params object[] args) =>
+        o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+    private static void ClickCell(TradeListWindow list, string grid, int col, int row) =>
+        Call(list, grid + "_CellContentClick", Field<DataGridView>(list, grid), new DataGridViewCellEventArgs(col, row));
+
+    [Fact]
+    public void OpenOrderLinks_MoveToBreakEven_RemoveSl_ToggleOco_AndClose()
+    {
+        var sim = StartSim();
+        var buy = sim.OpenMarketOrder(OrderType.BUY, 100, 109800, 0, 0);      // at 110016
+        var stop = sim.PlacePendingOrder(OrderType.BUYSTOP, 111000, 100, 0, 0, 0);
+        sim.RunForward(sim.CurrentTime + 5 * H);                              // bid 110036: +20 points
+        var list = new MainWindow(null).tradeListWindow;
+        list.Show();
+
+        ClickCell(list, "openOrdersGrid", 12, 0);                            // B/E
+        Assert.Equal(buy.openPrice, buy.stopLoss);
+        ClickCell(list, "openOrdersGrid", 7, 0);                             // X: remove the SL
+        Assert.Equal(0, buy.stopLoss);
+        ClickCell(list, "openOrdersGrid", 16, 1);                            // OCO on the pending
+        Assert.True(stop.isOCO);
+
+        ClickCell(list, "openOrdersGrid", 0, 0);                             // close the buy
+        Assert.Equal(OperationType.CLOSE_MARKET, sim.closedMarketOrders.Single().closeOperationType);
+        ClickCell(list, "openOrdersGrid", 0, 0);                             // the pending is row 0 now
+        Assert.Empty(sim.pendingOrders);
+        Assert.Equal(OperationType.DEL_PENDING, sim.operations.Last().opType);
+        list.Dispose();
+    }
+
+    [Fact]
+    public void Dialogs_SetBreakEvenTrailingAndComment_AndClosePart()
+    {
+        var sim = StartSim();
+        var buy = sim.OpenMarketOrder(OrderType.BUY, 300, 0, 0, 0);
+
+        var be = new BEWindow(buy);
+        Field<NumericUpDown>(be, "atBox").Value = 15;
+        Field<NumericUpDown>(be, "moveToBox").Value = 3;
+        Call(be, "okBtn_Click", null, EventArgs.Empty);
+        var ts = new TSWindow(buy);
+        Field<NumericUpDown>(ts, "stopBox").Value = 20;
+        Field<NumericUpDown>(ts, "startBox").Value = 10;
+        Call(ts, "okBtn_Click", null, EventArgs.Empty);
+        var comment = new CommentWindow(buy);
+        Field<TextBox>(comment, "commentBox").Text = "breakout";
+        Call(comment, "okBtn_Click", null, EventArgs.Empty);
+        Assert.Equal((15, 3, 20, 10, "breakout"), (buy.breakEvenAt, buy.breakEvenMoveTo, buy.trailingStop, buy.trailingStart, buy.comment));
+
+        var part = new PartialCloseWindow(buy);
+        Field<NumericUpDown>(part, "lotsBox").Value = 1.00m;
+        Call(part, "closeBtn_Click", null, EventArgs.Empty);
+        var rest = sim.marketOrders.Single();
+        Assert.Equal((100, OperationType.PARTIAL_CLOSE), (buy.lots, buy.closeOperationType));
+        Assert.Equal((200, buy.ticket, 15, 20, "breakout"), (rest.lots, rest.fromTicket, rest.breakEvenAt, rest.trailingStop, rest.comment));
+
+        // A closed trade's comment is edited from the closed trades list.
+        comment = new CommentWindow(buy);
+        Field<TextBox>(comment, "commentBox").Text = "first half";
+        Call(comment, "okBtn_Click", null, EventArgs.Empty);
+        Assert.Equal(("first half", "breakout"), (buy.comment, rest.comment));
+    }
+
+    [Fact]
+    public void ClosedTrades_SortByProfitBothWays_AndExportReadsBack()
+    {
+        var sim = StartSim();
+        var sell = sim.OpenMarketOrder(OrderType.SELL, 100, 0, 0, 0);
+        var big = sim.OpenMarketOrder(OrderType.BUY, 200, 0, 0, 0);
+        var small = sim.OpenMarketOrder(OrderType.BUY, 100, 0, 0, 0);
+        sim.RunForward(sim.CurrentTime + 3 * H);                              // +18 points
+        sim.CloseMarketOrder(small);
+        sim.CloseMarketOrder(sell);
+        sim.CloseMarketOrder(big);
+        Assert.True(sell.profitLoss < small.profitLoss && small.profitLoss < big.profitLoss);
+
+        var list = new MainWindow(null).tradeListWindow;
+        list.Show();
+        Field<TabControl>(list, "tabControl").SelectedTab = Field<TabPage>(list, "closedTradesTab");
+        var grid = Field<DataGridView>(list, "closedTradesGrid");
+        string[] Tickets() => Enumerable.Range(0, grid.RowCount).Select(r => grid.Rows[r].Cells[0].Value.ToString()).ToArray();
+        Assert.Equal(new[] { small, sell, big }.Select(o => o.ticket.ToString()), Tickets());   // by close time
+
+        var header = new DataGridViewCellMouseEventArgs(12, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+        Call(list, "closedTradesGrid_ColumnHeaderMouseClick", grid, header);  // P/L ascending
+        Assert.Equal(new[] { sell, small, big }.Select(o => o.ticket.ToString()), Tickets());
+        Call(list, "closedTradesGrid_ColumnHeaderMouseClick", grid, header);  // then descending
+        Assert.Equal(new[] { big, small, sell }.Select(o => o.ticket.ToString()), Tickets());
+
+        string file = Path.Combine(Folder, "trades_" + Guid.NewGuid().ToString("N") + ".xlsx");
+        var messages = AnswerModals(Field<SaveFileDialog>(list, "exportExcelDialog"), file);
+        Call(list, "exportTradesBtn_Click", null, EventArgs.Empty);
+        Assert.Equal(new[] { "Information" }, messages);
+
+        using var package = new ExcelPackage(new FileInfo(file));
+        var sheet = package.Workbook.Worksheets["Trades"];
+        Assert.Equal(("Order", "P/L"), (sheet.Cells[1, 1].Text, sheet.Cells[1, 12].Text));
+        Assert.Equal(new[] { big, small, sell }.Select(o => (double)o.ticket), Enumerable.Range(2, 3).Select(r => Convert.ToDouble(sheet.Cells[r, 1].Value)));
+        Assert.Equal(big.profitLoss, Convert.ToDouble(sheet.Cells[2, 12].Value), 2);
+        Assert.Equal("Sell", sheet.Cells[4, 2].Text);
+        list.Dispose();
+    }
+
+    /// <summary>
+    /// While a handler runs its modal dialogs, types the file name into the (Mono) save dialog and
+    /// presses Save, and closes each message box; returns the message boxes' titles.
+    /// </summary>
+    private static List<string> AnswerModals(SaveFileDialog dialog, string file)
+    {
+        var titles = new List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            if (Field<Form>(dialog, "form") is { Visible: true })
+            {
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Field<Button>(dialog, "openSaveButton").PerformClick();
+                return;
+            }
+            foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                titles.Add(box.Text);
+                box.Close();
+            }
+            if (titles.Count > 0)
+                timer.Dispose();
+        };
+        timer.Start();
+        return titles;
+    }
+}
