@@ -64,7 +64,6 @@ partial class AddSlTpWindow
         priceBox.Size = new Size(110, 20);
         priceBox.TabIndex = 0;
         priceBox.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
-        priceBox.TextAlign = HorizontalAlignment.Right;
         priceBox.ValueChanged += priceBox_ValueChanged;
         priceBox.Name = "priceBox";
         // 

@@ -57,7 +57,6 @@ partial class BEWindow
         atBox.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
         atBox.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
         atBox.Value = new decimal(new int[] { 20, 0, 0, 0 });
-        atBox.TextAlign = HorizontalAlignment.Right;
         atBox.Name = "atBox";
         // 
         // label2
@@ -77,7 +76,6 @@ partial class BEWindow
         moveToBox.Minimum = new decimal(new int[] { 100000, 0, 0, -2147483648 });
         moveToBox.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
         moveToBox.Value = new decimal(new int[] { 2, 0, 0, 0 });
-        moveToBox.TextAlign = HorizontalAlignment.Right;
         moveToBox.Name = "moveToBox";
         // 
         // cancelBtn

@@ -414,14 +414,14 @@ namespace ForexSimulatorMT5
         {
             orderTsStop = stop;
             orderTsStart = start;
-            tsLink.Text = stop == 0 ? "Trailing stop: off" : "Trailing stop: " + stop + " pips when " + start + " pips in profit";
+            tsLink.Text = stop == 0 ? "Trailing stop: off" : "Trailing stop: " + stop + " pips, from +" + start + " pips";
         }
 
         private void SetBreakEven(int at, int to)
         {
             orderBeAt = at;
             orderBeTo = to;
-            beLink.Text = at == 0 ? "Break-even: off" : "Break-even: at " + at + " pips in profit, SL to " + to + " pips of profit";
+            beLink.Text = at == 0 ? "Break-even: off" : "Break-even: at +" + at + " pips, SL to +" + to + " pips";
         }
 
         /// <summary>

@@ -56,7 +56,6 @@ partial class PartialCloseWindow
         lotsBox.Minimum = new decimal(new int[] { 1, 0, 0, 131072 });
         lotsBox.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
         lotsBox.Value = new decimal(new int[] { 1, 0, 0, 131072 });
-        lotsBox.TextAlign = HorizontalAlignment.Right;
         lotsBox.ValueChanged += lotsBox_ValueChanged;
         lotsBox.Name = "lotsBox";
         // 

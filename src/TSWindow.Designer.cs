@@ -57,7 +57,6 @@ partial class TSWindow
         stopBox.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
         stopBox.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
         stopBox.Value = new decimal(new int[] { 20, 0, 0, 0 });
-        stopBox.TextAlign = HorizontalAlignment.Right;
         stopBox.Name = "stopBox";
         // 
         // label2
@@ -77,7 +76,6 @@ partial class TSWindow
         startBox.Minimum = new decimal(new int[] { 100000, 0, 0, -2147483648 });
         startBox.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
         startBox.Value = new decimal(new int[] { 0, 0, 0, 0 });
-        startBox.TextAlign = HorizontalAlignment.Right;
         startBox.Name = "startBox";
         // 
         // cancelBtn
