@@ -26,6 +26,7 @@ namespace ForexSimulatorMT5
         private bool prepared;                  // charts prepared, the run can go on
         private bool playing;                   // the user's play state
         private int systemPauses;               // pauses by the program, see PauseBySystem
+        private int pausedTicks;                // timer ticks while paused
         private bool ended;                     // the end of the run has been handled
         private bool collapsed;                 // order panel hidden
         private bool countDownDirection;        // false: time to the bar's close, true: time since its open
@@ -149,6 +150,7 @@ namespace ForexSimulatorMT5
 
             progressBar.Visible = false;
             prepared = true;
+            playTimer.Enabled = true;
             gotoPicker.Value = Utils.FromUnixTime(sim.CurrentTime);
             // a run that ran out of ticks goes on when later data has been downloaded since
             sim.CheckIfCanBeExtended();
@@ -201,7 +203,6 @@ namespace ForexSimulatorMT5
         {
             playing = play;
             playBtn.Text = play ? "Pause" : "Play";
-            playTimer.Enabled = play;
             if (play)
                 stateLbl.Text = "";
         }
@@ -232,8 +233,16 @@ namespace ForexSimulatorMT5
 
         private void playTimer_Tick(object sender, EventArgs e)
         {
-            if (!playing || systemPauses > 0)
+            if (systemPauses > 0)
                 return;
+            if (!playing)
+            {
+                // paused, the terminal is still asked twice a second for its active chart and
+                // clicked trades, and told of orders changed in the other windows
+                if (++pausedTicks % 5 == 0)
+                    UpdateAll(false);
+                return;
+            }
             int step = SPEED_STEPS[speedSlider.Value];
             RunStep(() => sim.RunForward(sim.CurrentTime + step));
         }

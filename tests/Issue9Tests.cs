@@ -82,7 +82,7 @@ namespace ForexSimulatorMT5.Tests
 
         private static void PumpUntil(Func<bool> done)
         {
-            var until = DateTime.Now.AddSeconds(30);
+            var until = DateTime.Now.AddSeconds(120); // the search also walks /usr/share, slow on a cold disk cache
             do
             {
                 Application.DoEvents();

@@ -22,7 +22,8 @@ namespace TerminalStandIn
         static Stream pipe;
         static Process program;
         static string templatesFolder;
-        static bool quiet;
+        static bool quiet, printedRefresh;
+        static long lastRefreshTime = -1;
         static int pings, refreshes, chartUpdates;
 
         static int Main(string[] args)
@@ -182,7 +183,10 @@ namespace TerminalStandIn
                     });
                     state.clickedOpenTicket = state.clickedClosedTicket = -1;
                     refreshes++;
-                    if (!quiet || open >= 0 || closed >= 0)
+                    // while the program is paused it asks twice a second: only a moved time or a click is news
+                    printedRefresh = (!quiet && state.curTime != lastRefreshTime) || open >= 0 || closed >= 0;
+                    lastRefreshTime = state.curTime;
+                    if (printedRefresh)
                         Say("REFRESH_RATES " + Time(state.curTime) + " " + count + " symbols; replied " +
                             (active == null ? "no chart" : active.symbol + " " + TerminalState.TfName(active.timeframe)) +
                             (open >= 0 ? ", clicked open #" + open : "") + (closed >= 0 ? ", clicked closed #" + closed : ""));
@@ -260,7 +264,7 @@ namespace TerminalStandIn
                         }
                     }
                     chartUpdates++;
-                    if (!quiet)
+                    if (!quiet && counts.Sum() > 0) // a paused program sends empty updates twice a second
                         Say("UPDATE_CHARTS " + counts.Sum() + " M1 candles" + (display ? "" : " (not displayed)") + ": " +
                             string.Join(", ", state.symbols.Select((s, i) => s.name + " +" + counts[i] + "=" + s.candles.Count)));
                     break;
@@ -279,7 +283,7 @@ namespace TerminalStandIn
                         };
                         state.orders[o.ticket] = o;
                     }
-                    if (!quiet || count > 0)
+                    if (count > 0 || printedRefresh)
                         Say("UPDATE_ORDERS " + count + " orders changed; " + state.orders.Values.Count(o => !o.IsClosed) + " open/pending, " +
                             state.orders.Values.Count(o => o.IsClosed) + " closed");
                     break;
