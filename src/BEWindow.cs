@@ -37,20 +37,6 @@ public partial class BEWindow : MyFormBase
     {
         int at = (int)atBox.Value;
         int moveTo = (int)moveToBox.Value;
-        Symbol s = order.GetSymbol();
-
-        if (at <= moveTo)
-        {
-            Utils.ShowWarningMessage(this, "The profit that moves the SL must be larger than the SL's new distance from the open price.");
-            return;
-        }
-        // When the SL moves, the price is (at - moveTo) pips away from it; Simulation refuses an
-        // SL closer than the stop level.
-        if ((at - moveTo) * s.pipSizePts < s.stopLevelPts)
-        {
-            Utils.ShowWarningMessage(this, "The new SL would be too close to the market price. The difference must be at least " + s.PointsToPipsString(s.stopLevelPts) + " pips.");
-            return;
-        }
 
         new ModAutoBEAction(sim.CurrentTime, order.ticket, at, moveTo).Execute(sim);
         DialogResult = DialogResult.OK;

@@ -47,7 +47,6 @@ partial class CommentWindow
         // commentBox
         // 
         commentBox.Location = new Point(15, 60);
-        commentBox.MaxLength = 100;
         commentBox.Name = "commentBox";
         commentBox.Size = new Size(307, 20);
         commentBox.TabIndex = 0;

@@ -35,16 +35,7 @@ public partial class CommentWindow : MyFormBase
             return;
         }
 
-        var action = new ChangeCommentAction(sim.CurrentTime, order.ticket, comm);
-        if (order.IsClosed)
-        {
-            // ChangeCommentAction looks among the open orders only, so a closed trade gets its
-            // comment here and the action is just recorded.
-            order.comment = comm;
-            sim.AddUserAction(action);
-        }
-        else
-            action.Execute(sim);
+        new ChangeCommentAction(sim.CurrentTime, order.ticket, comm).Execute(sim);
 
         DialogResult = DialogResult.OK;
         Close();

@@ -234,21 +234,21 @@ namespace ForexSimulatorMT5
             commentLink.TabIndex = 10;
             commentLink.LinkClicked += commentLink_LinkClicked;
             // 
-            // tsLink
-            // 
-            tsLink.AutoSize = true;
-            tsLink.Location = new Point(5, 238);
-            tsLink.Name = "tsLink";
-            tsLink.TabIndex = 11;
-            tsLink.LinkClicked += tsLink_LinkClicked;
-            // 
             // beLink
             // 
             beLink.AutoSize = true;
-            beLink.Location = new Point(5, 258);
+            beLink.Location = new Point(5, 238);
             beLink.Name = "beLink";
-            beLink.TabIndex = 12;
+            beLink.TabIndex = 11;
             beLink.LinkClicked += beLink_LinkClicked;
+            // 
+            // tsLink
+            // 
+            tsLink.AutoSize = true;
+            tsLink.Location = new Point(5, 258);
+            tsLink.Name = "tsLink";
+            tsLink.TabIndex = 12;
+            tsLink.LinkClicked += tsLink_LinkClicked;
             // 
             // closeLastBtn
             // 
@@ -595,13 +595,19 @@ namespace ForexSimulatorMT5
         private void templatesBtn_Click(object sender, EventArgs e)
         {
             PauseBySystem();
-            using (var templatesWindow = new TemplatesWindow())
+            try
             {
-                templatesWindow.ShowDialog(this);
-                if (templatesWindow.TemplateToApply != null)
-                    ApplyTemplate(templatesWindow.TemplateToApply);
+                using (var templatesWindow = new TemplatesWindow())
+                {
+                    templatesWindow.ShowDialog(this);
+                    if (templatesWindow.TemplateToApply != null)
+                        ApplyTemplate(templatesWindow.TemplateToApply);
+                }
             }
-            ResumeBySystem();
+            finally
+            {
+                ResumeBySystem();
+            }
         }
 
         private void FillOrderPanelSettings(MainWinUserSettings s)
@@ -667,8 +673,6 @@ namespace ForexSimulatorMT5
         private void UpdateOrderPanel()
         {
             Symbol sym = SelectedSymbol;
-            if (sym == null)
-                return;
             if (orderPanelSymbolId >= 0 && orderPanelSymbolId != sym.symbolId)
             {
                 ClearPriceValue(slBox, lastSlValues, (int)SL_MODE.SL_PRICE, slModeIndex);
@@ -711,8 +715,12 @@ namespace ForexSimulatorMT5
         private void OpenFromPanel(OrderType? marketType)
         {
             Symbol sym = SelectedSymbol;
-            if (sym == null)
+            // after the end of a run orders can only be closed or commented
+            if (Simulation.Instance.IsEnded())
+            {
+                ShowPausedMessage(EndReason(), this);
                 return;
+            }
             try
             {
                 OrderTemplate values = PanelValues();
@@ -741,28 +749,30 @@ namespace ForexSimulatorMT5
             }
             PauseBySystem();
             HideAll();
-            using (var visualWindow = new VisualOrderWindow(type, sym, values.tradeSizeMode, values.lots))
+            try
             {
-                visualWindow.ShowDialog(this);
-                if (visualWindow.NewOrder != null)
-                    ApplyOrderExtras(new List<Order> { visualWindow.NewOrder }, values);
+                using (var visualWindow = new VisualOrderWindow(type, sym, values.tradeSizeMode, values.lots))
+                {
+                    visualWindow.ShowDialog(this);
+                    if (visualWindow.NewOrder != null)
+                        ApplyOrderExtras(new List<Order> { visualWindow.NewOrder }, values);
+                }
             }
-            ShowAll();
-            ResumeBySystem();
+            finally
+            {
+                ShowAll();
+                ResumeBySystem();
+            }
         }
 
         private void closeLastBtn_Click(object sender, EventArgs e)
         {
-            if (SelectedSymbol == null)
-                return;
             Simulation.Instance.CloseLastMarketOrder(SelectedSymbol.symbolId);
             UpdateAll(false);
         }
 
         private void delLastBtn_Click(object sender, EventArgs e)
         {
-            if (SelectedSymbol == null)
-                return;
             Simulation.Instance.DeleteLastPendingOrder(SelectedSymbol.symbolId);
             UpdateAll(false);
         }
@@ -785,12 +795,13 @@ namespace ForexSimulatorMT5
             var planned = types.Select(type => CalcOrderFromPanel(values, sym, type, atrPts)).ToList();
             foreach (var o in planned)
             {
-                if (o.lots <= 0)
-                    throw new RiskException();
+                // the price checks come first: an SL at the entry gives risk sizing no distance
                 if (marketType != null)
                     sim.CheckMarket(o.type, o.sl, o.tp, o.lots, sym.symbolId);
                 else
                     sim.CheckPending(o.type, o.price, o.sl, o.tp, sym.symbolId);
+                if (o.lots <= 0)
+                    throw new RiskException();
             }
 
             var orders = planned.Select(o => marketType != null

@@ -144,6 +144,7 @@ namespace ForexSimulatorMT5
             catch (Exception ex)
             {
                 Utils.ShowErrorMessage(this, "Could not prepare the charts!", ex);
+                progressBar.Visible = false;
                 Close();
                 return;
             }
@@ -457,9 +458,7 @@ namespace ForexSimulatorMT5
             timeLbl.Text = Utils.FromUnixTime(sim.CurrentTime).ToString("ddd dd.MM.yyyy HH:mm:ss", culture);
             balanceLbl.Text = "Balance: " + Utils.MoneyToStr(account.balance) + currency;
             equityLbl.Text = "Equity: " + Utils.MoneyToStr(account.equity) + currency;
-            double ratio = account.MarginRatio();
-            marginLbl.Text = "Margin: " + Utils.MoneyToStr(account.usedMargin) + currency
-                + (ratio == double.MaxValue ? "" : "   (level " + (ratio * 100).ToString("0", culture) + " %)");
+            marginLbl.Text = "Margin: " + Utils.MoneyToStr(account.usedMargin) + currency + "   (level " + account.MarginRatioStr + ")";
             marginLbl.ForeColor = account.IsMarginWarning() ? Color.Red : SystemColors.ControlText;
             freeMarginLbl.Text = "Free margin: " + Utils.MoneyToStr(account.freeMargin) + currency;
             profitLbl.Text = "Profit: " + Utils.MoneyToStr(account.profit) + currency;
@@ -553,15 +552,16 @@ namespace ForexSimulatorMT5
             MT5Server.Instance.Send(new ReviewModeMessage(true));
 
             PauseBySystem();
+            string file = null;
             try
             {
-                string file = WriteReport();
+                file = WriteReport();
                 if (Utils.ShowQuestionMessage(this, reason + Environment.NewLine + Environment.NewLine + "The report was saved to " + file + ". Open it now?"))
                     Process.Start(new ProcessStartInfo(file) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
-                Utils.ShowErrorMessage(this, reason + Environment.NewLine + "Could not write the report!", ex);
+                Utils.ShowErrorMessage(this, reason + Environment.NewLine + (file == null ? "Could not write the report!" : "Could not open the report!"), ex);
             }
             finally
             {
@@ -748,6 +748,12 @@ namespace ForexSimulatorMT5
 
         private void MainWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // the charts are being prepared on another thread, which the window must outlive
+            if (!prepared && progressBar.Visible)
+            {
+                e.Cancel = true;
+                return;
+            }
             if (e.CloseReason == CloseReason.UserClosing && prepared && !ended
                 && !Utils.ShowQuestionMessage(this, "Do you want to quit the simulation? Unsaved progress will be lost."))
             {

@@ -271,6 +271,7 @@ namespace ForexSimulatorMT5
             // 
             lookbackBox.Location = new Point(170, 341);
             lookbackBox.Maximum = new decimal(new int[] { 3650, 0, 0, 0 });
+            lookbackBox.Minimum = new decimal(new int[] { 31, 0, 0, 0 });
             lookbackBox.Name = "lookbackBox";
             lookbackBox.Size = new Size(155, 23);
             lookbackBox.TabIndex = 10;

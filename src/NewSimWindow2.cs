@@ -214,7 +214,7 @@ namespace ForexSimulatorMT5
                 }
             }
 
-            if (ShouldUpdateRatesAndCal(settings, out var canSkip))
+            if (StartingWindow.ShouldUpdateRatesAndCal(new SaveLoad { SimulationSettings = settings }, out var canSkip))
             {
                 var downloadWin = new RatesCalDownloadWindow(canSkip);
                 downloadWin.ShowDialog(this);
@@ -226,36 +226,6 @@ namespace ForexSimulatorMT5
             SelectedSymbols = symbols;
             Result = NEW_SIM_WIN2_RESULT.START;
             Close();
-        }
-
-        /// <summary>
-        /// The test of StartingWindow.ShouldUpdateRatesAndCal: true when the events or rates files
-        /// are missing (canSkip false then) or end before the chosen end, or there is no end.
-        /// </summary>
-        private bool ShouldUpdateRatesAndCal(SimulationSettings settings, out bool canSkip)
-        {
-            canSkip = true;
-
-            try
-            {
-                if (!CloudDownloader2.CheckEventsFileLastDay(out var eventDay) || !CloudDownloader2.CheckRatesFilesLastDay(out var ratesDay))
-                {
-                    canSkip = false;
-                    return true;
-                }
-
-                if (settings.endingTime < long.MaxValue)
-                {
-                    return Math.Min(eventDay, ratesDay) < Utils.TimeToDayNumber(settings.endingTime);
-                }
-
-                return true;
-            }
-            catch (Exception e2)
-            {
-                Utils.AddLog(e2.ToString());
-                return true;
-            }
         }
     }
 }

@@ -21,7 +21,6 @@ partial class PartialCloseWindow
         orderLbl = new Label();
         label1 = new Label();
         lotsBox = new NumericUpDown();
-        profitLbl = new Label();
         cancelBtn = new Button();
         closeBtn = new Button();
         ((System.ComponentModel.ISupportInitialize)lotsBox).BeginInit();
@@ -56,17 +55,7 @@ partial class PartialCloseWindow
         lotsBox.Minimum = new decimal(new int[] { 1, 0, 0, 131072 });
         lotsBox.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
         lotsBox.Value = new decimal(new int[] { 1, 0, 0, 131072 });
-        lotsBox.ValueChanged += lotsBox_ValueChanged;
         lotsBox.Name = "lotsBox";
-        // 
-        // profitLbl
-        // 
-        profitLbl.Location = new Point(12, 72);
-        profitLbl.Size = new Size(340, 20);
-        profitLbl.TabIndex = 12;
-        profitLbl.Text = "-";
-        profitLbl.TextAlign = ContentAlignment.MiddleLeft;
-        profitLbl.Name = "profitLbl";
         // 
         // cancelBtn
         // 
@@ -98,7 +87,6 @@ partial class PartialCloseWindow
         Controls.Add(orderLbl);
         Controls.Add(label1);
         Controls.Add(lotsBox);
-        Controls.Add(profitLbl);
         Controls.Add(cancelBtn);
         Controls.Add(closeBtn);
         FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -116,7 +104,6 @@ partial class PartialCloseWindow
     private Label orderLbl;
     private Label label1;
     private NumericUpDown lotsBox;
-    private Label profitLbl;
     private Button cancelBtn;
     private Button closeBtn;
 }

@@ -24,35 +24,12 @@ public partial class PartialCloseWindow : MyFormBase
         // Lots are counted in hundredths: 150 is 1.50 lots.
         lotsBox.Maximum = order.lots / 100m;
         lotsBox.Value = Math.Max(0.01m, Math.Round(order.lots / 200m, 2));
-        UpdateProfitLabel();
     }
 
     private int Lots => (int)Math.Round(lotsBox.Value * 100m);
 
-    private void lotsBox_ValueChanged(object sender, EventArgs e)
-    {
-        UpdateProfitLabel();
-    }
-
-    private void UpdateProfitLabel()
-    {
-        // The closed part takes its share of the current P/L.
-        profitLbl.Text = "P/L of the closed part: " + Utils.MoneyToStr(Math.Round(order.profitLoss * Lots / order.lots, 2)) + " " + sim.settings.accountCurrency;
-    }
-
     private void closeBtn_Click(object sender, EventArgs e)
     {
-        if (!order.IsMarket || order.IsClosed)
-        {
-            Utils.ShowWarningMessage(this, "Only an open market order can be closed partially.");
-            return;
-        }
-        if (Lots <= 0 || Lots > order.lots)
-        {
-            Utils.ShowWarningMessage(this, "Size to close must be between 0.01 and " + order.LotsStr + " lots.");
-            return;
-        }
-
         sim.ClosePartiallyMarketOrder(order, Lots, OperationType.PARTIAL_CLOSE);
         DialogResult = DialogResult.OK;
         Close();

@@ -180,7 +180,7 @@ namespace ForexSimulatorMT5
         /// open-ended simulation or any exception. canSKip becomes false only when one of the two
         /// checks fails; after an exception it stays true.
         /// </summary>
-        private bool ShouldUpdateRatesAndCal(SaveLoad saveLoad, out bool canSKip)
+        internal static bool ShouldUpdateRatesAndCal(SaveLoad saveLoad, out bool canSKip)
         {
             canSKip = true;
 

@@ -36,15 +36,6 @@ public partial class TSWindow : MyFormBase
     {
         int stop = (int)stopBox.Value;
         int start = (int)startBox.Value;
-        Symbol s = order.GetSymbol();
-
-        // The trailed SL sits "stop" pips from the price; Simulation refuses an SL closer than the
-        // stop level.
-        if (stop * s.pipSizePts < s.stopLevelPts)
-        {
-            Utils.ShowWarningMessage(this, "Trailing stop is too close to the market price. It must be at least " + s.PointsToPipsString(s.stopLevelPts) + " pips.");
-            return;
-        }
 
         new ModTrailingStopAction(sim.CurrentTime, order.ticket, stop, start).Execute(sim);
         DialogResult = DialogResult.OK;

@@ -439,18 +439,6 @@ namespace ForexSimulatorMT5
          }
       }
 
-      // Subscribed outside InitializeComponent: under Mono a method naming Form.DpiChanged fails to load.
-      private void HookDpiChanged() => this.DpiChanged += this.TradeListWindow_DpiChanged;
-
-      private void TradeListWindow_DpiChanged(object sender, DpiChangedEventArgs e)
-      {
-         // Column widths are measured again after a DPI change so the text fits the new font size.
-         this.openOrdersGrid.AutoResizeColumns();
-         this.closedTradesGrid.AutoResizeColumns();
-         this.statsDataGrid.AutoResizeColumns();
-         this.historyGrid.AutoResizeColumns();
-      }
-
       public void ClosedTradeClickedOnChart(int ticket)
       {
          try

@@ -1438,7 +1438,6 @@ namespace ForexSimulatorMT5
             Text = "Trade List";
             FormClosing += TradeListWindow_FormClosing;
             Load += TradeListWindow_Load;
-            if (Type.GetType("Mono.Runtime") == null) HookDpiChanged(); // Mono has no Form.DpiChanged
             VisibleChanged += TradeListWindow_VisibleChanged;
             KeyDown += TradeListWindow_KeyDown;
             ((System.ComponentModel.ISupportInitialize)chart).EndInit();

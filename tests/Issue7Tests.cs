@@ -87,7 +87,7 @@ public class Issue7Tests
         Assert.Equal((100, OperationType.PARTIAL_CLOSE), (buy.lots, buy.closeOperationType));
         Assert.Equal((200, buy.ticket, 15, 20, "breakout"), (rest.lots, rest.fromTicket, rest.breakEvenAt, rest.trailingStop, rest.comment));
 
-        // A closed trade's comment is edited from the closed trades list.
+        // A closed trade's comment, as the closed trades list opens it.
         comment = new CommentWindow(buy);
         Field<TextBox>(comment, "commentBox").Text = "first half";
         Call(comment, "okBtn_Click", null, EventArgs.Empty);

@@ -77,16 +77,17 @@ public class Issue8Tests
         Field<CheckBox>(win, "lowImpBox").Checked = false;          // E2, E5, E8 ... are LOW
         Assert.Equal("E19 E21 E22 E24 E25 E27", Shown(win));
 
-        // As the user leaves it in the drop-down: All unchecked, GBP and USD checked, then closed.
+        // As the user leaves it in the drop-down: All unchecked, EUR (the first after All) and USD
+        // checked, then closed.
         currFilter.SetItemChecked(0, false);
-        currFilter.SetItemChecked(2, true);
+        currFilter.SetItemChecked(1, true);
         currFilter.SetItemChecked(4, true);
         typeof(CalendarWindow).GetMethod("currFilter_DropDownClosed", BindingFlags.NonPublic | BindingFlags.Instance)!
             .Invoke(win, new object[] { currFilter, EventArgs.Empty });
-        Assert.Equal("GBP, USD", currFilter.Text);
-        Assert.Equal("E19 E21 E25 E27 E31 E33", Shown(win));        // GBP: 1 mod 4, USD: 3 mod 4
+        Assert.Equal("EUR, USD", currFilter.Text);
+        Assert.Equal("E19 E24 E27 E28 E31 E36", Shown(win));        // EUR: 0 mod 4, USD: 3 mod 4
 
         Field<CheckBox>(win, "highImpBox").Checked = false;         // MEDIUM only: 1 mod 3
-        Assert.Equal("E19 E25 E31 E37", Shown(win));
+        Assert.Equal("E19 E28 E31", Shown(win));
     }
 }

@@ -40,7 +40,8 @@ namespace ForexSimulatorMT5.Tests
             var oldContext = SynchronizationContext.Current;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "local"));
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(context);
             var win = new InstallerWindow();
             try
             {
@@ -71,6 +72,7 @@ namespace ForexSimulatorMT5.Tests
             {
                 win.Dispose();
                 SynchronizationContext.SetSynchronizationContext(oldContext);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldData);
                 Directory.Delete(root, true);
@@ -80,12 +82,25 @@ namespace ForexSimulatorMT5.Tests
         private static T Get<T>(object o, string field) =>
             (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
+        // Mono's WindowsFormsSynchronizationContext posts to the thread that first made one, which
+        // need not be this test's thread, so the search worker's reports are run from here
+        // (AutoInstall off keeps the controls from putting that context back).
+        private static readonly PumpedContext context = new PumpedContext();
+
+        private sealed class PumpedContext : SynchronizationContext
+        {
+            public readonly System.Collections.Concurrent.ConcurrentQueue<Action> posted = new();
+            public override void Post(SendOrPostCallback d, object state) => posted.Enqueue(() => d(state));
+        }
+
         private static void PumpUntil(Func<bool> done)
         {
-            var until = DateTime.Now.AddSeconds(120); // the search also walks /usr/share, slow on a cold disk cache
+            var until = DateTime.Now.AddSeconds(30);
             do
             {
                 Application.DoEvents();
+                while (context.posted.TryDequeue(out var action))
+                    action();
                 Thread.Sleep(10);
             }
             while (!done() && DateTime.Now < until);

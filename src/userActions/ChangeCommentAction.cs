@@ -22,7 +22,7 @@ public class ChangeCommentAction : UserAction
     /// </summary>
     public override void Execute(Simulation sim)
     {
-        var order = sim.FindOrder(ticket);
+        var order = sim.FindOrder(ticket) ?? sim.FindClosedMarketOrder(ticket);
 
         if (order != null)
         {

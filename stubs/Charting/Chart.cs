@@ -181,19 +181,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public void SaveImage(string imageFileName, ChartImageFormat format)
         {
-            using var stream = File.Create(imageFileName);
-            SaveImage(stream, format);
-        }
-
-        public void SaveImage(Stream imageStream, ChartImageFormat format)
-        {
             using var bmp = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1));
             using (var g = Graphics.FromImage(bmp))
             {
                 g.Clear(BackColor);
                 Draw(g);
             }
-            bmp.Save(imageStream, ImageFormat.Png);
+            bmp.Save(imageFileName, ImageFormat.Png);
         }
 
         protected override void OnPaint(PaintEventArgs e)
