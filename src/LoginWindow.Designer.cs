@@ -149,7 +149,7 @@ namespace ForexSimulatorMT5
             MinimizeBox = false;
             Name = "LoginWindow";
             StartPosition = FormStartPosition.CenterScreen;
-            Text = "Forex Simulator";
+            Text = "Simulator";
             FormClosed += LoginWindow_FormClosed;
             Load += LoginWindow_Load;
             ResumeLayout(false);

@@ -23,7 +23,7 @@ namespace ForexSimulatorMT5
         {
             FormBorderStyle = FormBorderStyle.FixedSingle;
             GlobalSettings gs = GlobalSettings.Instance;
-            Text = "Forex Simulator " + gs.myVersion;
+            Text = "Simulator " + gs.myVersion;
 
             saveCredentialsChk.Checked = gs.SaveCredentials;
             hideCodeChk.Checked = gs.HideCode;

@@ -390,7 +390,7 @@ namespace ForexSimulatorMT5
             MaximizeBox = false;
             Name = "MainWindow";
             StartPosition = FormStartPosition.CenterScreen;
-            Text = "Forex Simulator";
+            Text = "Simulator";
             FormClosing += MainWindow_FormClosing;
             FormClosed += MainWindow_FormClosed;
             Shown += MainWindow_Shown;

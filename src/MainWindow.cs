@@ -487,7 +487,7 @@ namespace ForexSimulatorMT5
 
         private void UpdateTitle()
         {
-            Text = "Forex Simulator" + (sim.saveLoadFileName != null ? " - " + sim.saveLoadFileName : "");
+            Text = "Simulator" + (sim.saveLoadFileName != null ? " - " + sim.saveLoadFileName : "");
         }
 
         private void symbolBox_SelectedIndexChanged(object sender, EventArgs e)

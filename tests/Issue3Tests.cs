@@ -1,6 +1,5 @@
 using System.IO;
 using System.Net;
-using System.Reflection;
 using ForexSimulatorMT5.io;
 using ForexSimulatorMT5.model;
 using ForexSimulatorMT5.WebServer;
@@ -27,14 +26,6 @@ public class Issue3Tests : IDisposable
 		server.Close();
 	}
 
-	// CloudDownloader2 is internal to the program
-	private static object Call(string method, params object[] args)
-	{
-		return typeof(TickFileBuilder).Assembly.GetType("ForexSimulatorMT5.io.CloudDownloader2")
-		                              .GetMethod(method, BindingFlags.Public | BindingFlags.Static)
-		                              .Invoke(null, args);
-	}
-
 	private static Task<DOWNLOAD_RESULT> Download(int fromDay, bool update)
 	{
 		var args = new DownloadParams
@@ -46,7 +37,7 @@ public class Issue3Tests : IDisposable
 			           tickFilePath = TickFileUtils.FullCtfFilePath("EURUSD", TICK_PROVIDER.Dukascopy),
 			           update       = update
 		           };
-		return (Task<DOWNLOAD_RESULT>)Call("DownloadTickData", args, CancellationToken.None, new Progress<ProgressItem>());
+		return CloudDownloader2.DownloadTickData(args, CancellationToken.None, new Progress<ProgressItem>());
 	}
 
 	[Fact]
@@ -89,10 +80,10 @@ public class Issue3Tests : IDisposable
 	[Fact]
 	public async Task EventsAndRatesFilesReadByTheirLoaders()
 	{
-		Assert.True(await (Task<bool>)Call("DownloadEvents", CancellationToken.None));
-		Assert.True(await (Task<bool>)Call("DownloadDailyRates", CancellationToken.None));
+		Assert.True(await CloudDownloader2.DownloadEvents(CancellationToken.None));
+		Assert.True(await CloudDownloader2.DownloadDailyRates(CancellationToken.None));
 
-		var events = (List<EconomicEvent>)Call("LoadEventsFromFile", false);
+		var events = CloudDownloader2.LoadEventsFromFile(false);
 		var day    = events.Where(e => Utils.TimeToDayNumber(e.time) == yesterday - 7).ToList(); // a weekday a week ago
 		if(day.Count == 0)
 			day = events.Where(e => Utils.TimeToDayNumber(e.time) == yesterday - 8).ToList();
@@ -101,15 +92,14 @@ public class Issue3Tests : IDisposable
 		Assert.Equal(new[] { IMPACT.HIGH, IMPACT.MEDIUM, IMPACT.LOW }, events.Select(e => e.impact).Distinct().OrderBy(i => i).ToArray());
 		Assert.All(day, e => Assert.NotNull(e.actual));
 
-		var lastDays = new object[] { 0 };
-		Assert.True((bool)Call("CheckEventsFileLastDay", lastDays));
-		Assert.True((int)lastDays[0] > yesterday);
-		Assert.True((bool)Call("CheckRatesFilesLastDay", lastDays));
-		Assert.Equal(yesterday, (int)lastDays[0]);
+		Assert.True(CloudDownloader2.CheckEventsFileLastDay(out var eventsDay));
+		Assert.True(eventsDay > yesterday);
+		Assert.True(CloudDownloader2.CheckRatesFilesLastDay(out var ratesDay));
+		Assert.Equal(yesterday, ratesDay);
 
-		Assert.Equal(1.0, ((double[])Call("LoadDailyRatesFromFile", "USD"))[yesterday]);
-		Assert.InRange(((double[])Call("LoadDailyRatesFromFile", "jpy"))[yesterday], 100, 200);
-		Assert.InRange(((double[])Call("LoadDailyRatesFromFile", "EUR"))[yesterday], 0.7, 1.2);
+		Assert.Equal(1.0, CloudDownloader2.LoadDailyRatesFromFile("USD")[yesterday]);
+		Assert.InRange(CloudDownloader2.LoadDailyRatesFromFile("jpy")[yesterday], 100, 200);
+		Assert.InRange(CloudDownloader2.LoadDailyRatesFromFile("EUR")[yesterday], 0.7, 1.2);
 	}
 
 	[Fact]

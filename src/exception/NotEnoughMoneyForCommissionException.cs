@@ -4,6 +4,7 @@ namespace ForexSimulatorMT5.exception
 {
     /// <summary>
     /// Message is fixed; the constructor takes no details or inner exception.
+    /// The message names equity, not free margin, which keeps it apart from the margin error.
     /// </summary>
     public class NotEnoughMoneyForCommissionException : Exception
     {

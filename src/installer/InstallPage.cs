@@ -14,7 +14,7 @@ namespace ForexSimulatorMT5.installer
         /// <summary>
         /// File name the add-on gets in each MQL5/Experts folder.
         /// </summary>
-        public const string AddOnFileName = "ForexSimulator.ex5";
+        public const string AddOnFileName = "Simulator.ex5";
 
         private InstallerWindow mainWin;
 

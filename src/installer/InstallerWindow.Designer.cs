@@ -39,7 +39,7 @@ namespace ForexSimulatorMT5.installer
             MaximizeBox = false;
             Name = "InstallerWindow";
             StartPosition = FormStartPosition.CenterScreen;
-            Text = "Forex Simulator Setup";
+            Text = "Simulator Setup";
             FormClosing += InstallerWindow_FormClosing;
             ResumeLayout(false);
         }

@@ -40,7 +40,6 @@ namespace ForexSimulatorMT5.installer
             bottomPanel = new Panel();
             cancelBtn = new Button();
             nextBtn = new Button();
-            backBtn = new Button();
             panel1.SuspendLayout();
             panel2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)pictureBox).BeginInit();
@@ -130,7 +129,6 @@ namespace ForexSimulatorMT5.installer
             // 
             bottomPanel.Controls.Add(cancelBtn);
             bottomPanel.Controls.Add(nextBtn);
-            bottomPanel.Controls.Add(backBtn);
             bottomPanel.Dock = DockStyle.Bottom;
             bottomPanel.Location = new System.Drawing.Point(0, 458);
             bottomPanel.Name = "bottomPanel";
@@ -156,16 +154,6 @@ namespace ForexSimulatorMT5.installer
             nextBtn.Text = "Next >";
             nextBtn.UseVisualStyleBackColor = true;
             nextBtn.Click += nextBtn_Click;
-            // 
-            // backBtn
-            // 
-            backBtn.Enabled = false;
-            backBtn.Location = new System.Drawing.Point(560, 8);
-            backBtn.Name = "backBtn";
-            backBtn.Size = new System.Drawing.Size(77, 26);
-            backBtn.TabIndex = 4;
-            backBtn.Text = "< Back";
-            backBtn.UseVisualStyleBackColor = true;
             // 
             // LicensePage
             // 
@@ -196,6 +184,5 @@ namespace ForexSimulatorMT5.installer
         private Panel bottomPanel;
         private Button cancelBtn;
         private Button nextBtn;
-        private Button backBtn;
     }
 }

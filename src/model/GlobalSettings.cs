@@ -152,26 +152,17 @@ namespace ForexSimulatorMT5.model {
          get {
             return saved.atrPeriod;
          }
-         set {
-            saved.atrPeriod = value;
-         }
       }
 
       public int LiveModeLookbackMonths {
          get {
             return saved.liveModeLookbackMonths;
          }
-         set {
-            saved.liveModeLookbackMonths = value;
-         }
       }
 
       public MODIFY_BUTTON_LOCATION ModifyButtonLocation {
          get {
             return saved.modifyButtonLocation;
-         }
-         set {
-            saved.modifyButtonLocation = value;
          }
       }
 

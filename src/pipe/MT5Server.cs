@@ -5,7 +5,8 @@ using System.Windows.Forms;
 
 namespace ForexSimulatorMT5.pipe
 {
-    // Singleton class containing the connection to MT5 EA
+    // Singleton class containing the connection to MT5 EA; the pipe allows one instance, so only
+    // this singleton may own it.
     public class MT5Server : IDisposable
     {
         /// <summary>

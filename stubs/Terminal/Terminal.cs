@@ -38,7 +38,7 @@ namespace TerminalStandIn
             string common = Path.GetFullPath(args.Length > 2 ? args[2] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CommonData"));
             templatesFolder = Path.Combine(common, "Files");
             Directory.CreateDirectory(templatesFolder);
-            string pipeName = "ForexSimulator_" + Process.GetCurrentProcess().Id;
+            string pipeName = "Simulator_" + Process.GetCurrentProcess().Id;
 
             // The simulator's own argument order: pipe name, account number, terminal window handle
             // (none here), common data folder.

@@ -39,7 +39,7 @@ public static class StandInServer
 
 	public static void Main(string[] args)
 	{
-		var prefix = args.Length > 0 ? args[0] : Links.BASE_WEBSITE_ADDRESS ?? "http://127.0.0.1:8765/";
+		var prefix = args.Length > 0 ? args[0] : Links.BASE_WEBSITE_ADDRESS;
 		var cache  = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cache");
 		Start(prefix, cache);
 		Console.WriteLine("Web server stand-in listening on " + prefix);
@@ -103,7 +103,7 @@ public static class StandInServer
 	// the endpoint's path below the site's address
 	private static string Endpoint(string link)
 	{
-		return link.Substring((Links.BASE_WEBSITE_ADDRESS ?? "").Length);
+		return link.Substring(Links.BASE_WEBSITE_ADDRESS.Length);
 	}
 
 	private static void SendText(HttpListenerResponse response, string text)

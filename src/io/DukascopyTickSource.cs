@@ -1,3 +1,0 @@
-namespace ForexSimulatorMT5.io
-{
-}
