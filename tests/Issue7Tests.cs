@@ -92,6 +92,12 @@ public class Issue7Tests
         Field<TextBox>(comment, "commentBox").Text = "first half";
         Call(comment, "okBtn_Click", null, EventArgs.Empty);
         Assert.Equal(("first half", "breakout"), (buy.comment, rest.comment));
+
+        // a rewind replays the comment on the closed trade too
+        long t = sim.CurrentTime;
+        sim.RunForward(t + 1800);
+        Assert.True(sim.Rewind(t + 1));
+        Assert.Equal("first half", sim.FindClosedMarketOrder(buy.ticket).comment);
     }
 
     [Fact]
