@@ -30,8 +30,6 @@ namespace ForexSimulatorMT5
             syncBtn = new CheckBox();
             openChartBtn = new Button();
             countDownLbl = new Label();
-            gotoPicker = new DateTimePicker();
-            gotoBtn = new Button();
             accountGroup = new GroupBox();
             balanceLbl = new Label();
             equityLbl = new Label();
@@ -192,25 +190,6 @@ namespace ForexSimulatorMT5
             countDownLbl.TextAlign = ContentAlignment.MiddleRight;
             countDownLbl.Click += countDownLbl_Click;
             // 
-            // gotoPicker
-            // 
-            gotoPicker.CustomFormat = "dd.MM.yyyy HH:mm";
-            gotoPicker.Format = DateTimePickerFormat.Custom;
-            gotoPicker.Location = new Point(8, 193);
-            gotoPicker.Name = "gotoPicker";
-            gotoPicker.Size = new Size(200, 23);
-            gotoPicker.TabIndex = 10;
-            // 
-            // gotoBtn
-            // 
-            gotoBtn.Location = new Point(212, 191);
-            gotoBtn.Name = "gotoBtn";
-            gotoBtn.Size = new Size(126, 27);
-            gotoBtn.TabIndex = 11;
-            gotoBtn.Text = "Go to time";
-            gotoBtn.UseVisualStyleBackColor = true;
-            gotoBtn.Click += gotoBtn_Click;
-            // 
             // accountGroup
             // 
             accountGroup.Controls.Add(balanceLbl);
@@ -218,7 +197,7 @@ namespace ForexSimulatorMT5
             accountGroup.Controls.Add(marginLbl);
             accountGroup.Controls.Add(freeMarginLbl);
             accountGroup.Controls.Add(profitLbl);
-            accountGroup.Location = new Point(8, 226);
+            accountGroup.Location = new Point(8, 191);
             accountGroup.Name = "accountGroup";
             accountGroup.Size = new Size(330, 128);
             accountGroup.TabStop = false;
@@ -262,7 +241,7 @@ namespace ForexSimulatorMT5
             // pauseOnSlTpBox
             // 
             pauseOnSlTpBox.AutoSize = true;
-            pauseOnSlTpBox.Location = new Point(8, 362);
+            pauseOnSlTpBox.Location = new Point(8, 327);
             pauseOnSlTpBox.Name = "pauseOnSlTpBox";
             pauseOnSlTpBox.Size = new Size(113, 19);
             pauseOnSlTpBox.TabIndex = 12;
@@ -273,7 +252,7 @@ namespace ForexSimulatorMT5
             // pauseOnPendingBox
             // 
             pauseOnPendingBox.AutoSize = true;
-            pauseOnPendingBox.Location = new Point(170, 362);
+            pauseOnPendingBox.Location = new Point(170, 327);
             pauseOnPendingBox.Name = "pauseOnPendingBox";
             pauseOnPendingBox.Size = new Size(140, 19);
             pauseOnPendingBox.TabIndex = 13;
@@ -284,21 +263,21 @@ namespace ForexSimulatorMT5
             // stateLbl
             // 
             stateLbl.ForeColor = Color.DarkRed;
-            stateLbl.Location = new Point(8, 386);
+            stateLbl.Location = new Point(8, 351);
             stateLbl.Name = "stateLbl";
             stateLbl.Size = new Size(330, 34);
             stateLbl.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // progressBar
             // 
-            progressBar.Location = new Point(8, 393);
+            progressBar.Location = new Point(8, 358);
             progressBar.Name = "progressBar";
             progressBar.Size = new Size(330, 20);
             progressBar.Visible = false;
             // 
             // tradesBtn
             // 
-            tradesBtn.Location = new Point(8, 426);
+            tradesBtn.Location = new Point(8, 391);
             tradesBtn.Name = "tradesBtn";
             tradesBtn.Size = new Size(80, 30);
             tradesBtn.TabIndex = 14;
@@ -308,7 +287,7 @@ namespace ForexSimulatorMT5
             // 
             // calendarBtn
             // 
-            calendarBtn.Location = new Point(92, 426);
+            calendarBtn.Location = new Point(92, 391);
             calendarBtn.Name = "calendarBtn";
             calendarBtn.Size = new Size(80, 30);
             calendarBtn.TabIndex = 15;
@@ -318,7 +297,7 @@ namespace ForexSimulatorMT5
             // 
             // saveBtn
             // 
-            saveBtn.Location = new Point(176, 426);
+            saveBtn.Location = new Point(176, 391);
             saveBtn.Name = "saveBtn";
             saveBtn.Size = new Size(80, 30);
             saveBtn.TabIndex = 16;
@@ -328,7 +307,7 @@ namespace ForexSimulatorMT5
             // 
             // collapseBtn
             // 
-            collapseBtn.Location = new Point(260, 426);
+            collapseBtn.Location = new Point(260, 391);
             collapseBtn.Name = "collapseBtn";
             collapseBtn.Size = new Size(78, 30);
             collapseBtn.TabIndex = 17;
@@ -359,7 +338,7 @@ namespace ForexSimulatorMT5
             // 
             AutoScaleDimensions = new SizeF(96F, 96F);
             AutoScaleMode = AutoScaleMode.Dpi;
-            ClientSize = new Size(684, 464);
+            ClientSize = new Size(684, 429);
             Controls.Add(timeLbl);
             Controls.Add(playBtn);
             Controls.Add(prevBarBtn);
@@ -374,8 +353,6 @@ namespace ForexSimulatorMT5
             Controls.Add(syncBtn);
             Controls.Add(openChartBtn);
             Controls.Add(countDownLbl);
-            Controls.Add(gotoPicker);
-            Controls.Add(gotoBtn);
             Controls.Add(accountGroup);
             Controls.Add(pauseOnSlTpBox);
             Controls.Add(pauseOnPendingBox);
@@ -414,8 +391,6 @@ namespace ForexSimulatorMT5
         private CheckBox syncBtn;
         private Button openChartBtn;
         private Label countDownLbl;
-        private DateTimePicker gotoPicker;
-        private Button gotoBtn;
         private GroupBox accountGroup;
         private Label balanceLbl;
         private Label equityLbl;

@@ -152,7 +152,6 @@ namespace ForexSimulatorMT5
             progressBar.Visible = false;
             prepared = true;
             playTimer.Enabled = true;
-            gotoPicker.Value = Utils.FromUnixTime(sim.CurrentTime);
             // a run that ran out of ticks goes on when later data has been downloaded since
             sim.CheckIfCanBeExtended();
             sim.MarkAllOrdersForUpdate();
@@ -195,7 +194,6 @@ namespace ForexSimulatorMT5
             foreach (Control control in Controls)
                 control.Enabled = enabled;
             prevBarBtn.Enabled = restartBtn.Enabled = enabled && sim.settings.rewindingEnabled;
-            gotoBtn.Enabled = enabled;
         }
 
         // *** Playing ***
@@ -325,32 +323,6 @@ namespace ForexSimulatorMT5
             AfterRewind();
         }
 
-        /// <summary>
-        /// Goes back (a rewind, when enabled) or forward to the chosen time.
-        /// </summary>
-        private void gotoBtn_Click(object sender, EventArgs e)
-        {
-            if (!prepared)
-                return;
-            SetPlaying(false);
-            long time = Utils.ToUnixTime(gotoPicker.Value);
-            if (time < sim.CurrentTime)
-            {
-                if (!sim.settings.rewindingEnabled)
-                {
-                    Utils.ShowWarningMessage(this, "Rewinding is not enabled in this simulation.");
-                    return;
-                }
-                if (sim.Rewind(time))
-                    MT5Server.Instance.Send(new RewindMessage(sim.CurrentTime));
-                AfterRewind();
-            }
-            else
-            {
-                RunStep(() => sim.RunForward(time));
-            }
-        }
-
         private void AfterRewind()
         {
             if (!sim.IsEnded())
@@ -391,7 +363,8 @@ namespace ForexSimulatorMT5
 
         /// <summary>
         /// Sends the charts, rates and changed orders to the terminal, reads its reply and updates
-        /// the windows. The trade list rebuilds its rows when asked or when an order list changed.
+        /// the windows. The trade list rebuilds its rows when asked, when an order list changed or
+        /// when an order changed (a stop moved by the trailing stop or break-even).
         /// </summary>
         public void UpdateAll(bool needUpdateAll)
         {
@@ -403,6 +376,7 @@ namespace ForexSimulatorMT5
             server.Send(new RefreshRatesMessage(sim.CurrentTime, sim.symbols));
             HandleRefreshRatesResponse(new RefreshRatesResponse().Receive());
             server.Send(new UpdateOrdersMessage(sim.ordersToUpdate.ToList()));
+            needUpdateAll |= sim.ordersToUpdate.Count > 0;
             sim.ordersToUpdate.Clear();
 
             if (sim.marketOrders.Count != lastMarketCount || sim.pendingOrders.Count != lastPendingCount

@@ -56,7 +56,8 @@ namespace ForexSimulatorMT5 {
                 }
             }
             tokenSource = null;
-            Close();
+            // Unlike Close, this ends the modal loop under Mono even while the owner keeps the focus.
+            DialogResult = Success ? DialogResult.OK : DialogResult.Cancel;
         }
 
         private void skipBtn_Click(object sender, EventArgs e) {

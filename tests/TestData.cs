@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
 using ForexSimulatorMT5.io;
 using ForexSimulatorMT5.model;
+using ForexSimulatorMT5.WebServer;
 
 namespace ForexSimulatorMT5.Tests;
 
@@ -17,6 +21,13 @@ public static class TestData
 
     /// <summary>Temporary folder holding the tick files; it is GlobalSettings' DataFolder.</summary>
     public static readonly string Folder = Path.Combine(Path.GetTempPath(), "simtests_" + System.Diagnostics.Process.GetCurrentProcess().Id);
+
+    /// <summary>
+    /// The web-server stand-in (stubs/WebServer) on the tests' address (WebsiteAddress in
+    /// tests/App.config), started once and kept, as the program's shared HTTP client keeps its
+    /// connections.
+    /// </summary>
+    public static readonly Lazy<HttpListener> WebServer = new(() => StandInServer.Start(Links.BASE_WEBSITE_ADDRESS, Path.Combine(Folder, "server")));
 
     static TestData()
     {
@@ -115,6 +126,86 @@ public static class TestData
         var sim = Preset(settings, symbols);
         sim.PrepareCharts(sim.settings.startingTime, new NoProgress());
         return sim;
+    }
+
+    /// <summary>A private field of o or of one of its base types.</summary>
+    public static T Field<T>(object o, string name)
+    {
+        var type = o.GetType();
+        while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            type = type.BaseType;     // e.g. the save dialog's parts are FileDialog's
+        return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+
+    /// <summary>Calls a private method (an event handler) of o, as a click would.</summary>
+    public static void Call(object o, string handler, params object[] args) =>
+        o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+    /// <summary>
+    /// Mono's WindowsFormsSynchronizationContext posts to the thread that first made one, which
+    /// need not be this test's thread. From here on, what the windows' async handlers post after an
+    /// await runs in the calling thread's message loop instead (AutoInstall off keeps the controls
+    /// from putting the other context back).
+    /// </summary>
+    public static void PostToThisThread()
+    {
+        WindowsFormsSynchronizationContext.AutoInstall = false;
+        var control = new Control();
+        _ = control.Handle;
+        SynchronizationContext.SetSynchronizationContext(new ThreadContext(control));
+    }
+
+    private sealed class ThreadContext : SynchronizationContext
+    {
+        private readonly Control control;
+        public ThreadContext(Control control) => this.control = control;
+        public override void Post(SendOrPostCallback d, object state) => control.BeginInvoke(d, state);
+    }
+
+    /// <summary>
+    /// The main window of the preset simulation, shown as the starting window shows it, once it
+    /// has prepared the charts. No terminal is connected, so its messages go nowhere.
+    /// </summary>
+    public static MainWindow OpenMainWindow()
+    {
+        PostToThisThread();
+        var win = new MainWindow(null);
+        win.Show();
+        for (int i = 0; i < 1000 && !Field<bool>(win, "prepared"); i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        Assert.True(Field<bool>(win, "prepared"));
+        return win;
+    }
+
+    /// <summary>
+    /// While a handler runs its modal dialogs, types the file name into the (Mono) save dialog, if
+    /// any, and presses Save, and closes each message box; returns the message boxes' titles.
+    /// </summary>
+    public static List<string> AnswerModals(SaveFileDialog? dialog = null, string? file = null)
+    {
+        var titles = new List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            if (dialog != null && Field<Form>(dialog, "form") is { Visible: true })
+            {
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Field<Button>(dialog, "openSaveButton").PerformClick();
+                return;
+            }
+            foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                titles.Add(box.Text);
+                box.Close();
+            }
+            if (titles.Count > 0)
+                timer.Dispose();
+        };
+        timer.Start();
+        return titles;
     }
 
     private class NoProgress : IProgress<ProgressItem>

@@ -4,6 +4,7 @@ namespace ForexSimulatorMT5.exception
 {
     /// <summary>
     /// Message is fixed; it covers both low risk and a far SL.
+    /// Marks sizing that would round to 0.00 lots, from low risk or a distant stop.
     /// </summary>
     public class RiskException : Exception
     {

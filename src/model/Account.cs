@@ -45,6 +45,9 @@ namespace ForexSimulatorMT5.model
         }
 
         // Add profitLoss and remove commission from balance. This happens after closing a position.
+        /// <summary>
+        /// Commission is subtracted from balance and accumulated; both results are rounded to cents.
+        /// </summary>
         public void UpdateBalance(double profitLoss, double commission)
         {
             // Rounded to cents after every change so errors don't accumulate. For example, 10000 +

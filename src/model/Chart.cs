@@ -11,6 +11,7 @@ namespace ForexSimulatorMT5.model
         private static readonly int PERIOD_M1 = 60;
 
         // List of candles and whether this chart is "dirty" (params have been changed, needs to be redrawn)
+        //just M1
         private List<Candle> candles = new List<Candle>();
         /// <summary>
         /// Starts dirty, so the first UpdateChartsMessage sends this chart's count even when it is
@@ -65,6 +66,9 @@ namespace ForexSimulatorMT5.model
         }
 
         // Remove all candles except the last one. Called after sending an UpdateChartsMessage to EA
+        /// <summary>
+        /// Called after candles are sent, so only the open candle remains for further updates.
+        /// </summary>
         public void ClearExceptLast()
         {
             this.dirty = false;

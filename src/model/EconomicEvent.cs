@@ -22,6 +22,7 @@ namespace ForexSimulatorMT5.model
         {
             // Reads 4 unsigned bytes widened to long. The strings are BinaryReader's
             // length-prefixed format, so the file must be written to match.
+            // Time is stored as an unsigned 32-bit value, so times beyond that range can't load.
             time = reader.ReadUInt32();
             currency = reader.ReadString();
             impact = (IMPACT)reader.ReadInt32();

@@ -4,6 +4,9 @@ using System.Collections.Generic;
 namespace ForexSimulatorMT5.pipe
 {
     // Message containing economics events for EA visual mode. Includes record type.
+    /// <summary>
+    /// Layout: message id, event count, then time, impact and name per event.
+    /// </summary>
     public class EventsMessage : PipeMessage
     {
         public EventsMessage(List<EconomicEvent> events)

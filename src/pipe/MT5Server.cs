@@ -120,9 +120,7 @@ namespace ForexSimulatorMT5.pipe
             {
                 if (IsConnected())
                 {
-                    // The write is not awaited, so exceptions raised later in the write are not
-                    // caught here.
-                    pipeServer.WriteAsync(msg, 0, length);
+                    pipeServer.Write(msg, 0, length);
                 }
             }
             catch (Exception e)

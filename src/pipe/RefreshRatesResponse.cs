@@ -14,6 +14,9 @@ namespace ForexSimulatorMT5.pipe
         public RefreshRatesResponse() : base(256) { }
 
         // Parse response data according to format AXAY
+        /// <summary>
+        /// The terminal reports which symbol and timeframe its active chart shows.
+        /// </summary>
         public RefreshRatesResponse Receive()
         {
             // Must match the EA's reply order: symbol string (length, then text), timeframe, then both

@@ -6,6 +6,9 @@ namespace ForexSimulatorMT5.pipe
     // Message containing a list of symbols. Includes record type.
     public class SymbolsMessage : PipeMessage
     {
+        /// <summary>
+        /// Header is id, count, rewind flag and account currency, then six fields per symbol.
+        /// </summary>
         public SymbolsMessage(List<Symbol> symbols, bool rewindingEnabled)
         {
             Add(5);     // record type
@@ -20,7 +23,7 @@ namespace ForexSimulatorMT5.pipe
                 Add(symbol.symbol);
                 // A missing base currency is sent as an empty string, because Add(string) cannot
                 // encode null.
-                Add(symbol.baseCur != null ? symbol.baseCur : "");
+                Add(symbol.baseCur != null ? symbol.baseCur : ""); // index does not have base cur
                 Add(symbol.quoteCur);
                 Add(symbol.digits);
                 Add(symbol.pipSizePts);

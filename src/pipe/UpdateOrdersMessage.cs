@@ -6,6 +6,9 @@ namespace ForexSimulatorMT5.pipe
     // Message containing a list of orders. Includes record type.
     public class UpdateOrdersMessage : PipeMessage
     {
+        /// <summary>
+        /// testSymbol overrides each order's own symbol, so orders need not belong to loaded symbols.
+        /// </summary>
         public UpdateOrdersMessage(List<Order> orders, Symbol? testSymbol = null)
         {
             Add(9);     // record type

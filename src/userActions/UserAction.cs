@@ -36,10 +36,17 @@ namespace ForexSimulatorMT5.userActions
         // ----- Abstract methods (override required) -----
 
         // Execute the action
+        /// <summary>
+        /// Kod provádějí jednotlivé akce (sim.OpenMarketOrder atd.)
+        /// </summary>
         public abstract void Execute(Simulation sim);
 
         // ----- Public constructor for child classes -----
 
+        /// <summary>
+        /// The ticket is the order this action targets; new orders pass 0 because no ticket exists
+        /// yet.
+        /// </summary>
         public UserAction(long time, int ticket)
         {
             this.time = time;

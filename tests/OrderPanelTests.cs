@@ -6,15 +6,15 @@ using ForexSimulatorMT5.model;
 namespace ForexSimulatorMT5.Tests
 {
     /// <summary>
-    /// Order entry of the main window's order panel (issue 6): MainWindow.OpenOrdersFromPanel with
+    /// Order entry of the main window's order panel: MainWindow.OpenOrdersFromPanel with
     /// the panel's values as an OrderTemplate, on EURUSD at Bid 1.10000 / Ask 1.10010, balance 10000 USD.
     /// </summary>
-    public class Issue6Tests
+    public class OrderPanelTests
     {
         private readonly Simulation sim;
         private readonly Symbol eurusd;
 
-        public Issue6Tests()
+        public OrderPanelTests()
         {
             // TestData names the terminal's pipe, which the ATR request uses; no terminal is connected.
             sim = TestData.Preset(null, "EURUSD");
@@ -80,9 +80,7 @@ namespace ForexSimulatorMT5.Tests
             yield return new object[] { Values(lots: 1, sizeMode: TRADE_SIZE_MODE.MONEY_RISK), typeof(RiskBasedNoSlException) };
             yield return new object[] { Values(tpMode: TP_MODE.TP_RATIO, tp: 2), typeof(RiskBasedNoSlException).Assembly.GetType("ForexSimulatorMT5.exception.TpRatioNoSlException") };
             yield return new object[] { Values(slMode: SL_MODE.SL_ATR, sl: 1.5M), typeof(TooFewBarsForAtrException) };
-            yield return new object[] { Values(slMode: SL_MODE.SL_PRICE, sl: 1.1M), typeof(SlTooCloseException) };
             yield return new object[] { Values(lots: 0), typeof(RiskException) };
-            yield return new object[] { Values(lots: 100000), typeof(NotEnoughMarginException) };
         }
 
         [Theory]

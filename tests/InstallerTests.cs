@@ -7,12 +7,12 @@ namespace ForexSimulatorMT5.Tests
     /// The installer's search and install path, run through its own pages on a folder tree made
     /// here and standing as the user's application data folder (XDG_CONFIG_HOME under Mono).
     /// </summary>
-    public class Issue9Tests
+    public class InstallerTests
     {
         [Fact]
         public void FindsPlatformsAndInstallsIntoTheTickedOnes()
         {
-            string root = Path.Combine(Path.GetTempPath(), "Issue9Test_" + Guid.NewGuid().ToString("N"));
+            string root = Path.Combine(Path.GetTempPath(), "InstallerTest_" + Guid.NewGuid().ToString("N"));
             string appData = Path.Combine(root, "config");
             // 1: MQL5 with Experts beside terminal64.exe
             string direct = Path.Combine(appData, "Broker A");

@@ -13,7 +13,7 @@ namespace ForexSimulatorMT5.Tests;
 /// event i at Monday + i hours, currencies cycling EUR, GBP, JPY, USD and impacts HIGH, MEDIUM,
 /// LOW, named "E" + i.
 /// </summary>
-public class Issue8Tests
+public class CalendarTests
 {
     private static readonly string[] Currencies = { "EUR", "GBP", "JPY", "USD" };
 

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ForexSimulatorMT5.model;
 using OfficeOpenXml;
 using static ForexSimulatorMT5.Tests.TestData;
@@ -12,7 +11,7 @@ namespace ForexSimulatorMT5.Tests;
 /// EURUSD rises one point every 10 minutes from Monday (bid 110000 + tick number, ask = bid + 10),
 /// so buys gain and sells lose; one lot moves 1.0 USD per point.
 /// </summary>
-public class Issue7Tests
+public class TradeListTests
 {
     private const int H = 3600;
 
@@ -21,17 +20,6 @@ public class Issue7Tests
         WriteTicks("EURUSD", Series(Monday, 600, Enumerable.Range(110000, 144).ToArray()));
         return Start(Settings(Monday + H), "EURUSD");
     }
-
-    private static T Field<T>(object o, string name)
-    {
-        var type = o.GetType();
-        while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-            type = type.BaseType;     // the save dialog's parts are FileDialog's
-        return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
-    private static void Call(object o, string handler, params object[] args) =>
-        o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
     private static void ClickCell(TradeListWindow list, string grid, int col, int row) =>
         Call(list, grid + "_CellContentClick", Field<DataGridView>(list, grid), new DataGridViewCellEventArgs(col, row));
@@ -101,6 +89,30 @@ public class Issue7Tests
     }
 
     [Fact]
+    public void StopLossMovedByTrailingStopOrBreakEven_ShowsInTheListWhilePlaying()
+    {
+        var sim = StartSim();
+        var trailed = sim.OpenMarketOrder(OrderType.BUY, 100, 0, 0, 0);
+        trailed.trailingStop = 1;                                             // pips
+        trailed.trailingStart = -5;
+        var evened = sim.OpenMarketOrder(OrderType.BUY, 100, 0, 0, 0);
+        evened.breakEvenAt = 2;
+        evened.breakEvenMoveTo = 1;
+        using var main = OpenMainWindow();
+        Call(main, "tradesBtn_Click", null, EventArgs.Empty);
+        var list = main.tradeListWindow;
+        var grid = Field<DataGridView>(list, "openOrdersGrid");
+        Color SlLink(int row) => ((DataGridViewLinkCell)grid.Rows[row].Cells[7]).LinkColor;
+        Assert.Equal(Field<Color>(list, "plusColor"), SlLink(0));            // "+": no stop yet
+
+        for (int bar = 0; bar < 6; bar++)                                    // bid +36 points
+            Call(main, "nextBarBtn_Click", null, EventArgs.Empty);
+        Assert.Equal((sim.symbols[0].LastTick.Bid - 10, evened.openPrice + 10), (trailed.stopLoss, evened.stopLoss));
+        Assert.Equal(Field<Color>(list, "xColor"), SlLink(0));               // "X": a stop to remove
+        Assert.Equal(Field<Color>(list, "xColor"), SlLink(1));
+    }
+
+    [Fact]
     public void ClosedTrades_SortByProfitBothWays_AndExportReadsBack()
     {
         var sim = StartSim();
@@ -138,33 +150,5 @@ public class Issue7Tests
         Assert.Equal(big.profitLoss, Convert.ToDouble(sheet.Cells[2, 12].Value), 2);
         Assert.Equal("Sell", sheet.Cells[4, 2].Text);
         list.Dispose();
-    }
-
-    /// <summary>
-    /// While a handler runs its modal dialogs, types the file name into the (Mono) save dialog and
-    /// presses Save, and closes each message box; returns the message boxes' titles.
-    /// </summary>
-    private static List<string> AnswerModals(SaveFileDialog dialog, string file)
-    {
-        var titles = new List<string>();
-        var timer = new System.Windows.Forms.Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
-        {
-            if (Field<Form>(dialog, "form") is { Visible: true })
-            {
-                Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
-                Field<Button>(dialog, "openSaveButton").PerformClick();
-                return;
-            }
-            foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
-            {
-                titles.Add(box.Text);
-                box.Close();
-            }
-            if (titles.Count > 0)
-                timer.Dispose();
-        };
-        timer.Start();
-        return titles;
     }
 }
