@@ -264,7 +264,7 @@ namespace ForexSimulatorMT5
         }
 
         /// <summary>
-        /// The terminal's window can't be reached here, so the form simply stays on top.
+        /// Keeps the form in front of the terminal's window by keeping it on top of all windows.
         /// </summary>
         public static void SetFormAboveMT4Window(Form form)
         {

@@ -7,7 +7,7 @@ using static ForexSimulatorMT5.Tests.TestData;
 namespace ForexSimulatorMT5.Tests;
 
 /// <summary>
-/// Downloads from the web-server stand-in (TestData.WebServer) into TestData's data folder.
+/// Downloads from the web-server stand-in (TestData.WebServerStandIn) into TestData's data folder.
 /// </summary>
 public class DownloadTests
 {
@@ -15,7 +15,7 @@ public class DownloadTests
 
 	public DownloadTests()
 	{
-		_ = TestData.WebServer.Value;
+		_ = TestData.WebServerStandIn.Value;
 		GlobalSettings.Instance.isDemo = true;
 	}
 

@@ -47,7 +47,7 @@ public class MainWindowTests
             Application.DoEvents();
             Thread.Sleep(10);
         }
-        Assert.Equal(new[] { "Question" }, messages);
+        Assert.StartsWith("Question: Simulation ended: the end time was reached.", Assert.Single(messages));
         Assert.Equal((SIMULATION_STATE.END_TIME_REACHED, Monday + 2 * DAY), (sim.State, sim.CurrentTime));
         Assert.Equal("Simulation ended: the end time was reached.", Field<Label>(main, "stateLbl").Text);
 

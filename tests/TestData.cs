@@ -27,7 +27,7 @@ public static class TestData
     /// tests/App.config), started once and kept, as the program's shared HTTP client keeps its
     /// connections.
     /// </summary>
-    public static readonly Lazy<HttpListener> WebServer = new(() => StandInServer.Start(Links.BASE_WEBSITE_ADDRESS, Path.Combine(Folder, "server")));
+    public static readonly Lazy<HttpListener> WebServerStandIn = new(() => StandInServer.Start(Links.BASE_WEBSITE_ADDRESS, Path.Combine(Folder, "server")));
 
     static TestData()
     {
@@ -182,7 +182,8 @@ public static class TestData
 
     /// <summary>
     /// While a handler runs its modal dialogs, types the file name into the (Mono) save dialog, if
-    /// any, and presses Save, and closes each message box; returns the message boxes' titles.
+    /// any, and presses Save, and closes each message box; returns each box's title and text as
+    /// "title: text".
     /// </summary>
     public static List<string> AnswerModals(SaveFileDialog? dialog = null, string? file = null)
     {
@@ -198,7 +199,7 @@ public static class TestData
             }
             foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
             {
-                titles.Add(box.Text);
+                titles.Add(box.Text + ": " + Field<string>(box, "msgbox_text"));
                 box.Close();
             }
             if (titles.Count > 0)

@@ -141,7 +141,7 @@ public class TradeListTests
         string file = Path.Combine(Folder, "trades_" + Guid.NewGuid().ToString("N") + ".xlsx");
         var messages = AnswerModals(Field<SaveFileDialog>(list, "exportExcelDialog"), file);
         Call(list, "exportTradesBtn_Click", null, EventArgs.Empty);
-        Assert.Equal(new[] { "Information" }, messages);
+        Assert.StartsWith("Information: ", Assert.Single(messages));
 
         using var package = new ExcelPackage(new FileInfo(file));
         var sheet = package.Workbook.Worksheets["Trades"];
