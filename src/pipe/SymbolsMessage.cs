@@ -23,7 +23,8 @@ namespace ForexSimulatorMT5.pipe
                 Add(symbol.symbol);
                 // A missing base currency is sent as an empty string, because Add(string) cannot
                 // encode null.
-                Add(symbol.baseCur != null ? symbol.baseCur : ""); // index does not have base cur
+                // index does not have base cur
+                Add(symbol.baseCur != null ? symbol.baseCur : "");
                 Add(symbol.quoteCur);
                 Add(symbol.digits);
                 Add(symbol.pipSizePts);
