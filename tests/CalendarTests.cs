@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ForexSimulatorMT5.model;
 using static ForexSimulatorMT5.Tests.TestData;
 
@@ -39,9 +38,6 @@ public class CalendarTests
         }
         return new CalendarWindow(null);
     }
-
-    private static T Field<T>(CalendarWindow win, string name) =>
-        (T)typeof(CalendarWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(win);
 
     private static string Shown(CalendarWindow win) =>
         string.Join(" ", Field<List<EconomicEvent>>(win, "displayedEvents").Select(e => e.name));
@@ -82,8 +78,7 @@ public class CalendarTests
         currFilter.SetItemChecked(0, false);
         currFilter.SetItemChecked(1, true);
         currFilter.SetItemChecked(4, true);
-        typeof(CalendarWindow).GetMethod("currFilter_DropDownClosed", BindingFlags.NonPublic | BindingFlags.Instance)!
-            .Invoke(win, new object[] { currFilter, EventArgs.Empty });
+        Call(win, "currFilter_DropDownClosed", currFilter, EventArgs.Empty);
         Assert.Equal("EUR, USD", currFilter.Text);
         Assert.Equal("E19 E24 E27 E28 E31 E36", Shown(win));        // EUR: 0 mod 4, USD: 3 mod 4
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Pipes;
 using System.Linq;
 using System.Text;
 using ForexSimulatorMT5.exception;
@@ -358,21 +357,10 @@ public class CoreTests
         var sim = Preset(null, "EURUSD", "USDJPY");
         sim.symbols[0].Update(new Tick(110000, 110012, M, M, 0));
         var server = MT5Server.Instance;
-        bool? connected = null;
         using var form = new Form();
-        _ = form.Handle; // the server reports the connection through the window's thread
-        server.SetDelegates(form, ok => connected = ok, () => { });
-        server.AsyncConnect();
-        using var client = new NamedPipeClientStream(".", GlobalSettings.Instance.pipeName, PipeDirection.InOut);
-        client.Connect(5000);
-        for (int i = 0; i < 500 && connected == null; i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
+        using var client = ConnectTerminal(form, () => { });
         try
         {
-            Assert.True(connected);
             server.Send(new RefreshRatesMessage(M + 7, sim.symbols));
             var expected = Bytes(w =>
             {

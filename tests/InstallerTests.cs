@@ -1,4 +1,3 @@
-using System.Reflection;
 using ForexSimulatorMT5.installer;
 
 namespace ForexSimulatorMT5.Tests
@@ -37,11 +36,9 @@ namespace ForexSimulatorMT5.Tests
 
             string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             string oldData = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            var oldContext = SynchronizationContext.Current;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "local"));
-            WindowsFormsSynchronizationContext.AutoInstall = false;
-            SynchronizationContext.SetSynchronizationContext(context);
+            TestData.PostToThisThread();
             var win = new InstallerWindow();
             try
             {
@@ -49,61 +46,32 @@ namespace ForexSimulatorMT5.Tests
                 win.SetPage(search);
                 win.Show();
                 // Only StopSearching, run when the search completes, sets this text.
-                var topLbl = Get<Label>(search, "topLbl");
-                var worker = Get<System.ComponentModel.BackgroundWorker>(search, "searchWorker");
-                PumpUntil(() => topLbl.Text.StartsWith("Install/Update") && !worker.IsBusy);
+                var topLbl = TestData.Field<Label>(search, "topLbl");
+                var worker = TestData.Field<System.ComponentModel.BackgroundWorker>(search, "searchWorker");
+                TestData.PumpUntil(() => topLbl.Text.StartsWith("Install/Update") && !worker.IsBusy, 30);
 
-                var list = Get<CheckedListBox>(search, "checkedListBox");
+                var list = TestData.Field<CheckedListBox>(search, "checkedListBox");
                 var found = list.Items.Cast<string>().ToList();
                 Assert.Equal(new[] { direct, program }.OrderBy(x => x), found.OrderBy(x => x));
 
                 list.SetItemChecked(found.IndexOf(program), false);
-                Get<Button>(search, "nextBtn").PerformClick();
+                TestData.Field<Button>(search, "nextBtn").PerformClick();
                 var install = Assert.IsType<InstallPage>(win.Controls[0]);
-                PumpUntil(() => Get<TextBox>(install, "resultTxt").Text.Length > 0);
+                TestData.PumpUntil(() => TestData.Field<TextBox>(install, "resultTxt").Text.Length > 0, 30);
 
                 string added = Path.Combine(direct, "MQL5", "Experts", InstallPage.AddOnFileName);
                 Assert.True(File.ReadAllBytes(added).Length > 0);
                 Assert.False(File.Exists(Path.Combine(data, "MQL5", "Experts", InstallPage.AddOnFileName)));
                 Assert.False(File.Exists(Path.Combine(portable, "MQL5", "Experts", InstallPage.AddOnFileName)));
-                Assert.Contains("OK - installed to " + added, Get<TextBox>(install, "resultTxt").Text);
+                Assert.Contains("OK - installed to " + added, TestData.Field<TextBox>(install, "resultTxt").Text);
             }
             finally
             {
                 win.Dispose();
-                SynchronizationContext.SetSynchronizationContext(oldContext);
-                WindowsFormsSynchronizationContext.AutoInstall = true;
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldData);
                 Directory.Delete(root, true);
             }
-        }
-
-        private static T Get<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        // Mono's WindowsFormsSynchronizationContext posts to the thread that first made one, which
-        // need not be this test's thread, so the search worker's reports are run from here
-        // (AutoInstall off keeps the controls from putting that context back).
-        private static readonly PumpedContext context = new PumpedContext();
-
-        private sealed class PumpedContext : SynchronizationContext
-        {
-            public readonly System.Collections.Concurrent.ConcurrentQueue<Action> posted = new();
-            public override void Post(SendOrPostCallback d, object state) => posted.Enqueue(() => d(state));
-        }
-
-        private static void PumpUntil(Func<bool> done)
-        {
-            var until = DateTime.Now.AddSeconds(30);
-            do
-            {
-                Application.DoEvents();
-                while (context.posted.TryDequeue(out var action))
-                    action();
-                Thread.Sleep(10);
-            }
-            while (!done() && DateTime.Now < until);
         }
     }
 }

@@ -42,11 +42,7 @@ public class MainWindowTests
         var messages = AnswerModals();                              // "Open the report now?": no
         Field<TrackBar>(main, "speedSlider").Value = Field<TrackBar>(main, "speedSlider").Maximum;
         Call(main, "playBtn_Click", null, EventArgs.Empty);
-        for (int i = 0; i < 500 && messages.Count == 0; i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
+        PumpUntil(() => messages.Count > 0, 5);
         Assert.StartsWith("Question: Simulation ended: the end time was reached.", Assert.Single(messages));
         Assert.Equal((SIMULATION_STATE.END_TIME_REACHED, Monday + 2 * DAY), (sim.State, sim.CurrentTime));
         Assert.Equal("Simulation ended: the end time was reached.", Field<Label>(main, "stateLbl").Text);

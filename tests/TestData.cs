@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Pipes;
 using System.Linq;
 using System.Net;
 using System.Reflection;
 using ForexSimulatorMT5.io;
 using ForexSimulatorMT5.model;
+using ForexSimulatorMT5.pipe;
 using ForexSimulatorMT5.WebServer;
 
 namespace ForexSimulatorMT5.Tests;
@@ -162,6 +164,34 @@ public static class TestData
         public override void Post(SendOrPostCallback d, object state) => control.BeginInvoke(d, state);
     }
 
+    /// <summary>Runs the calling thread's message loop until done() or the seconds are up.</summary>
+    public static void PumpUntil(Func<bool> done, int seconds)
+    {
+        var until = DateTime.Now.AddSeconds(seconds);
+        while (!done() && DateTime.Now < until)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+    }
+
+    /// <summary>
+    /// Connects a client to MT5Server's pipe as the terminal's add-on does; the server reports the
+    /// connection through the window's thread and a broken pipe to onBroken.
+    /// </summary>
+    public static NamedPipeClientStream ConnectTerminal(Form window, PipeBrokenDelegate onBroken)
+    {
+        _ = window.Handle;
+        bool? connected = null;
+        MT5Server.Instance.SetDelegates(window, ok => connected = ok, onBroken);
+        MT5Server.Instance.AsyncConnect();
+        var client = new NamedPipeClientStream(".", GlobalSettings.Instance.pipeName, PipeDirection.InOut);
+        client.Connect(5000);
+        PumpUntil(() => connected != null, 5);
+        Assert.True(connected);
+        return client;
+    }
+
     /// <summary>
     /// The main window of the preset simulation, shown as the starting window shows it, once it
     /// has prepared the charts. No terminal is connected, so its messages go nowhere.
@@ -171,11 +201,7 @@ public static class TestData
         PostToThisThread();
         var win = new MainWindow(null);
         win.Show();
-        for (int i = 0; i < 1000 && !Field<bool>(win, "prepared"); i++)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
+        PumpUntil(() => Field<bool>(win, "prepared"), 10);
         Assert.True(Field<bool>(win, "prepared"));
         return win;
     }
