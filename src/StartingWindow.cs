@@ -270,7 +270,18 @@ namespace ForexSimulatorMT5
             // The message is parented on the last child window while it is still open, so it
             // appears above that window rather than behind it.
             Utils.ShowErrorMessage((openWindow != null && !openWindow.IsDisposed) ? openWindow : this, "Lost connection with Metatrader! Simulator will be closed now." + Environment.NewLine + Environment.NewLine + "Possible causes:" + Environment.NewLine + " * closing main chart on Metatrader" + Environment.NewLine + " * removing simulator's EA from the chart" + Environment.NewLine + " * closing Metatrader");
-            Close();
+            // Under Mono a Close made while a dialog is open is dropped or, made from inside the
+            // dialog's message loop, leaves the program's own loop waiting forever. So the open
+            // dialogs end first, as Cancel would, and the window closes once their loops returned.
+            var dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+            dialogs.ForEach(dialog => dialog.DialogResult = DialogResult.Cancel);
+            var closer = new System.Windows.Forms.Timer { Interval = 50, Enabled = true };
+            closer.Tick += (s, e) =>
+            {
+                if (dialogs.Any(dialog => dialog.Modal)) return;
+                closer.Dispose();
+                Close();
+            };
         }
 
         private void StartingWindow_FormClosing(object sender, FormClosingEventArgs e)
