@@ -94,16 +94,15 @@ namespace ForexSimulatorMT5.pipe
                 {
                     pipeServer.EndWaitForConnection(iar);
                     connected = true;
-                    // Invoke runs the delegate on the window's UI thread and blocks this thread
-                    // until it returns.
-                    startingWindow.Invoke((MethodInvoker)(() => { connectedDelegate.Invoke(true); }));
+                    // BeginInvoke posts the delegate to the window's UI thread and returns at once.
+                    startingWindow.BeginInvoke((MethodInvoker)(() => { connectedDelegate.Invoke(true); }));
                 }
             }
             catch (Exception e)
             {
                 connected = false;
                 Utils.AddLog(e.ToString());
-                startingWindow.Invoke((MethodInvoker)(() => { connectedDelegate.Invoke(false); }));
+                startingWindow.BeginInvoke((MethodInvoker)(() => { connectedDelegate.Invoke(false); }));
             }
         }
 
