@@ -422,7 +422,7 @@ namespace ForexSimulatorMT5
                      // The comment editor is modal. The grid is refreshed afterwards so the edited
                      // comment shows, and only then does the simulation resume.
                      this.mainWindow.PauseBySystem();
-                     CommentWindow commentForm = new CommentWindow(order);
+                     using CommentWindow commentForm = new CommentWindow(order);
                      commentForm.ShowDialog(this);
 
                      this.UpdateAll(true, false);

@@ -357,6 +357,7 @@ namespace ForexSimulatorMT5
                 chart.Series["balance"].Points.Add(new DataPoint(0, sim.settings.startingBalance));
                 chart.Series["equity"].Points.Add(new DataPoint(0, sim.settings.startingBalance));
                 chart.Series["lots"].Points.Add(new DataPoint(0,0));
+                chart.Series.ResumeUpdates();
 
                 redraw = true;                
             }
@@ -384,6 +385,7 @@ namespace ForexSimulatorMT5
                 // The count now matches the trimmed series, so the append step below starts at the
                 // right index.
                 n1 = n2 + 1;
+                chart.Series.ResumeUpdates();
             }
 
 
@@ -431,6 +433,7 @@ namespace ForexSimulatorMT5
                         chart.ChartAreas[0].AxisX.Maximum = n2 + 1;
                         chart.ChartAreas[1].AxisX.Maximum = n2 + 1;
                     }
+                    chart.Series.ResumeUpdates();
                 }
             }
 
@@ -658,7 +661,8 @@ namespace ForexSimulatorMT5
 
                     case 18: // comment
                         mainWindow.PauseBySystem();
-                        new CommentWindow(order).ShowDialog(this);
+                        using (var commentWindow = new CommentWindow(order))
+                            commentWindow.ShowDialog(this);
                         UpdateAll(needUpdateAll: true);
                         mainWindow.ResumeBySystem();
                         break;

@@ -61,6 +61,12 @@ public class DownloadTests
 		var cut = TickFileHeader.ReadHeader(path);
 		Assert.True(cut.lastDay < header.lastDay - 9);
 
+		// the server already holds some of today's ticks; the day is not over, so no download takes it
+		var server = new TickFileBuilder(Path.Combine(Folder, "server", Path.GetFileName(path)), 5);
+		server.OpenForUpdate();
+		server.AddDay(DayBytes(Series((yesterday + 1) * (long)Utils.DAY_SECONDS, 60, 110000, 110001)), yesterday + 1);
+		server.Close();
+
 		Assert.Equal(DOWNLOAD_RESULT.OK, await Download(cut.lastDay + 1, true));
 		Assert.Equal(whole, File.ReadAllBytes(path));
 		Assert.Equal(DOWNLOAD_RESULT.NO_NEW_DATA, await Download(header.lastDay + 1, true));

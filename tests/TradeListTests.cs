@@ -149,6 +149,15 @@ public class TradeListTests
         Assert.Equal(new[] { big, small, sell }.Select(o => (double)o.ticket), Enumerable.Range(2, 3).Select(r => Convert.ToDouble(sheet.Cells[r, 1].Value)));
         Assert.Equal(big.profitLoss, Convert.ToDouble(sheet.Cells[2, 12].Value), 2);
         Assert.Equal("Sell", sheet.Cells[4, 2].Text);
+
+        // the graph: after a refresh has drawn it, the next one still redraws the chart
+        var chart = Field<System.Windows.Forms.DataVisualization.Charting.Chart>(list, "chart");
+        Field<TabControl>(list, "tabControl").SelectedTab = Field<TabPage>(list, "graphTab");
+        int redrawn = 0;
+        chart.Invalidated += (s, e) => redrawn++;
+        list.UpdateAll(true, true);
+        Assert.Equal(4, chart.Series["balance"].Points.Count);
+        Assert.NotEqual(0, redrawn);
         list.Dispose();
     }
 }

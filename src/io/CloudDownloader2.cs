@@ -112,7 +112,7 @@ namespace ForexSimulatorMT5.io
                         // Days in a block are split by their offset relative to the block start.
                         // For example, offsets 1000, 1400 and 1900 for days d, d+1 and d+2 give
                         // slices of 400 and 500 bytes.
-                        for (var part = d; part < d + 20 && part <= serverHeader.lastDay; part++)
+                        for (var part = d; part < d + 20 && part <= toDay; part++)
                         {
                             long position = serverDayTable[part] - serverDayTable[d];
                             // The last day on the server has no following entry, so its size is

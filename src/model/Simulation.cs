@@ -588,12 +588,12 @@ public sealed class Simulation
         ord.lots = lots;
         ord.symbolId = symbolId;
         ord.openPrice = price;
+        ord.type = type;
         ord.closePrice = ord.IsLong ? tick.Ask : tick.Bid;
         ord.openTime = currentTime;
         ord.stopLoss = sl;
         ord.takeProfit = tp;
         ord.ticket = NextTicket();
-        ord.type = type;
 
         pendingOrders.Add(ord);
 

@@ -57,7 +57,7 @@ namespace ForexSimulatorMT5.model
         {
             // Example: with 31 lookback days the charts start 31 * 86400 = 2,678,400 seconds
             // before startingTime.
-            return startingTime - Utils.DaysToSeconds(lookbackDays);
+            return startingTime - Utils.DaysToSeconds(Math.Max(lookbackDays, DEFAULT_LOOKBACK_DAYS));
         }
 
         public string TimeZoneStr()

@@ -150,8 +150,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public Series this[string name] => this.First(s => s.Name == name);
 
-        /// <summary>The stand-in draws only when asked (Invalidate), so there is nothing to hold back.</summary>
-        public void SuspendUpdates() { }
+        /// <summary>Open holds: while any is open, the chart passes on no Invalidate.</summary>
+        internal int suspended;
+
+        public void SuspendUpdates() => suspended++;
+
+        public void ResumeUpdates() => suspended--;
     }
 
     public class ChartAreaCollection : Collection<ChartArea> { }
@@ -175,6 +179,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ChartAreaCollection ChartAreas { get; } = new ChartAreaCollection();
         public LegendCollection Legends { get; } = new LegendCollection();
         public SeriesCollection Series { get; } = new SeriesCollection();
+
+        /// <summary>Redraws the chart, unless its series' updates are suspended.</summary>
+        public new void Invalidate()
+        {
+            if (Series.suspended == 0)
+                base.Invalidate();
+        }
 
         public void BeginInit() { }
         public void EndInit() { }
