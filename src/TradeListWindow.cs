@@ -314,9 +314,11 @@ namespace ForexSimulatorMT5
         {
             if (needUpdateAll)
             {
-                // Re-sorts only when the closed order count changed or an update is forced. A
+                // Re-sorts only when the closed order count changed, the last closed order is not
+                // listed (a rewind replays trades as new objects) or an update is forced. Another
                 // change that keeps the same count shows up only on a forced update.
-                if (forceUpdateAll || sim.closedMarketOrders.Count != sortedClosedOrders.Count)
+                if (forceUpdateAll || sim.closedMarketOrders.Count != sortedClosedOrders.Count
+                    || sim.closedMarketOrders.Count > 0 && !sortedClosedOrders.Contains(sim.closedMarketOrders[sim.closedMarketOrders.Count - 1]))
                 {
                     sortedClosedOrders.Clear();
                     sortedClosedOrders.AddRange(sim.closedMarketOrders);

@@ -279,6 +279,15 @@ public class CoreTests
         Assert.Equal(M + H, sim.CurrentTime);
         Assert.Empty(sim.marketOrders);
         Assert.Equal(1, sim.OpenMarketOrder(OrderType.BUY, 100, 0, 0, 0).ticket);
+
+        // an order closed where the fill paused the run is replayed as filled, then closed
+        sim.autoPause.onPendingExecution = true;
+        var stop = sim.PlacePendingOrder(OrderType.BUYSTOP, 110150, 100, 0, 0, 0);
+        sim.RunForward(M + 37 * H); // paused by the fill on Tuesday 00:00
+        sim.CloseMarketOrder(stop);
+        sim.RunForward(M + 37 * H);
+        Assert.True(sim.Rewind(M + 30 * H));
+        Assert.Equal((stop.ticket, 110200), sim.closedMarketOrders.Select(o => (o.ticket, o.closePrice)).Single());
     }
 
     [Fact]

@@ -150,6 +150,17 @@ public class TradeListTests
         Assert.Equal(big.profitLoss, Convert.ToDouble(sheet.Cells[2, 12].Value), 2);
         Assert.Equal("Sell", sheet.Cells[4, 2].Text);
 
+        // a rewind to before a later comment lists the replayed trades, without that comment
+        sim.RunForward(sim.CurrentTime + H);
+        var late = new CommentWindow(big);
+        Field<TextBox>(late, "commentBox").Text = "late";
+        Call(late, "okBtn_Click", null, EventArgs.Empty);
+        list.UpdateAll(true);
+        Assert.Equal("late", grid.Rows[0].Cells[17].Value);
+        Assert.True(sim.Rewind(sim.CurrentTime - H / 2));
+        list.UpdateAll(true);
+        Assert.Equal("Set", grid.Rows[0].Cells[17].Value);
+
         // the graph: after a refresh has drawn it, the next one still redraws the chart
         var chart = Field<System.Windows.Forms.DataVisualization.Charting.Chart>(list, "chart");
         Field<TabControl>(list, "tabControl").SelectedTab = Field<TabPage>(list, "graphTab");

@@ -201,6 +201,9 @@ public sealed class Simulation
         long endingTime = settings.endingTime == long.MaxValue ? long.MaxValue : settings.endingTime + Utils.DAY_SECONDS;
         untilTime = Min(untilTime, endingTime);
         Tick tick;
+        // Once a pause fires, the rest of that second's ticks still run and the clock stops one
+        // second on, so an action taken at the pause comes after all of them, as a rewind replays it.
+        bool paused = false;
         while (true)
         {
             tick = feeder.NextTick(untilTime);
@@ -234,7 +237,8 @@ public sealed class Simulation
             currentTime = tick.Time;
             CheckAndMakeDailySave();
             symbols[tick.SymbolId].Update(tick);
-            autoPause.ResetFiredState();
+            if (!paused)
+                autoPause.ResetFiredState();
             // The flag is set whenever any order exists on the tick's symbol, even if that order
             // is not closed or filled. Account and statistics are recalculated only when it is
             // set.
@@ -254,8 +258,11 @@ public sealed class Simulation
                     return;
                 }
             }
-            if (autoPause.IsFired())
-                break;
+            if (autoPause.IsFired() && !paused)
+            {
+                paused = true;
+                untilTime = tick.Time + 1;
+            }
 
         }
 
