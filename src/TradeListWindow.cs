@@ -367,18 +367,18 @@ namespace ForexSimulatorMT5
             // Point 0 of each series is the starting balance and point i+1 belongs to closed order
             // i, so the series are in step when the balance point count is one more than the
             // closed order count.
-            var n1 = chart.Series["balance"].Points.Count;
-            var n2 = sim.closedMarketOrders.Count;
+            var plottedPoints = chart.Series["balance"].Points.Count;
+            var closedCount = sim.closedMarketOrders.Count;
 
             // Fewer closed orders than plotted points, so trailing points are dropped. With 11
             // points (10 trades) and 6 closed orders, indexes 10 down to 7 go and 7 points remain.
-            if (n2 < n1 -1)
+            if (closedCount < plottedPoints -1)
             {
                 chart.Series.SuspendUpdates();
                 redraw = true;
 
                 // we don't want to go back to 0 since point 0 already exists
-                for (int i = n1 - 1; i > n2; i--) // removing in reverse order as goes faster                
+                for (int i = plottedPoints - 1; i > closedCount; i--) // removing in reverse order as goes faster                
                 {
                     chart.Series["balance"].Points.RemoveAt(i);
                     chart.Series["equity"].Points.RemoveAt(i);
@@ -386,32 +386,32 @@ namespace ForexSimulatorMT5
                 }
                 // The count now matches the trimmed series, so the append step below starts at the
                 // right index.
-                n1 = n2 + 1;
+                plottedPoints = closedCount + 1;
                 chart.Series.ResumeUpdates();
             }
 
 
-            if (n2 > 0)
+            if (closedCount > 0)
             {
-                // n1 == 0 means the series were never seeded (no forced update yet), so point 0 is
+                // plottedPoints == 0 means the series were never seeded (no forced update yet), so point 0 is
                 // added before appending.
-                if (n1 == 0 || n2 > n1 - 1)
+                if (plottedPoints == 0 || closedCount > plottedPoints - 1)
                 {
                     chart.Series.SuspendUpdates();
                     redraw = true;
 
-                    if (n1 == 0)
+                    if (plottedPoints == 0)
                     {
                         chart.Series["balance"].Points.Add(new DataPoint(0, sim.settings.startingBalance));
                         chart.Series["equity"].Points.Add(new DataPoint(0, sim.settings.startingBalance));
                         chart.Series["lots"].Points.Add(new DataPoint(0, 0));
-                        n1++;
+                        plottedPoints++;
                     }
 
 
                     // Appends only the trades not yet plotted. With 4 points (3 trades) and 6
                     // closed orders, i runs 3..5 and adds x = 4..6.
-                    for (int i = n1 - 1; i < n2; i++)
+                    for (int i = plottedPoints - 1; i < closedCount; i++)
                     {
                         var balPoint = new DataPoint(i + 1, sim.closedMarketOrders[i].balance);
                         var equityPoint = new DataPoint(i + 1, sim.closedMarketOrders[i].equity);
@@ -425,15 +425,15 @@ namespace ForexSimulatorMT5
 
                     // Keeps the x axis at least 25 trades wide so a short history is not
                     // stretched. Past that it ends one after the last trade.
-                    if (n2 < 25)
+                    if (closedCount < 25)
                     {
                         chart.ChartAreas[0].AxisX.Maximum = 25;
                         chart.ChartAreas[1].AxisX.Maximum = 25;
                     }
                     else
                     {
-                        chart.ChartAreas[0].AxisX.Maximum = n2 + 1;
-                        chart.ChartAreas[1].AxisX.Maximum = n2 + 1;
+                        chart.ChartAreas[0].AxisX.Maximum = closedCount + 1;
+                        chart.ChartAreas[1].AxisX.Maximum = closedCount + 1;
                     }
                     chart.Series.ResumeUpdates();
                 }
@@ -450,7 +450,7 @@ namespace ForexSimulatorMT5
             // back exactly as it was.
             var oldVisible = this.Visible;
             var oldState = this.WindowState;
-            var closedSelected = tabControl.SelectedTab;
+            var oldSelectedTab = tabControl.SelectedTab;
 
             var oldWidth = this.Width;
             var oldHeight = this.Height;
@@ -488,7 +488,7 @@ namespace ForexSimulatorMT5
             {
                 this.Visible = oldVisible;
                 this.WindowState = oldState;
-                tabControl.SelectedTab = closedSelected;
+                tabControl.SelectedTab = oldSelectedTab;
 
                 this.Width = oldWidth;
                 this.Height = oldHeight;
