@@ -7,7 +7,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public ChangeSettingsMessage()
         {
-            Add(15);
+            Add((int)PIPE_MESSAGE_ID.CHANGE_SETTINGS);
             Add((int)GlobalSettings.Instance.ModifyButtonLocation);
             // Uses a flat 31 days per month, so 3 months are sent as 93 days and never fall short
             // of the calendar span.

@@ -9,7 +9,7 @@ namespace ForexSimulatorMT5.pipe
         {
         }
 
-        // Parse response data according to format AXAY
+        // Parse response data
         public EmptyResponse Receive()
         {
             // There's just one int we don't care about, so receive it and throw it away

@@ -11,7 +11,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public EventsMessage(List<EconomicEvent> events)
         {
-            Add(0);                 // record type
+            Add((int)PIPE_MESSAGE_ID.EVENTS);                 // record type
 
             // Writing the count first tells the reader how many time, impact and name groups
             // follow. The field order must match the EA's reader.

@@ -8,7 +8,7 @@ namespace ForexSimulatorMT5.pipe
         public GetAtrMessage(string symbol, TIMEFRAME tf, int atrPeriod)
         {
             // The EA reads the fields in this order: symbol, timeframe as an int, then the period.
-            Add(13);        // record type
+            Add((int)PIPE_MESSAGE_ID.GET_ATR);        // record type
             Add(symbol);
             Add((int)tf);
             Add(atrPeriod);

@@ -6,7 +6,7 @@ namespace ForexSimulatorMT5.pipe
 
         public GetAtrResponse() : base(256) { }
 
-        // Parse response data according to format AXAY
+        // Parse response data
         public GetAtrResponse Receive()
         {
             // Eight bytes. A failed read leaves the buffer zeroed and yields 0.0.

@@ -7,7 +7,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public GetVisualPricesMessage(Symbol symbol)
         {
-            Add(12);        // record type
+            Add((int)PIPE_MESSAGE_ID.GET_VISUAL_PRICES);        // record type
             // Only the symbol name is sent, as a length-prefixed UTF-16 string.
             Add(symbol.symbol);
         }

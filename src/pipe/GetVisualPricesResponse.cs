@@ -6,7 +6,7 @@ namespace ForexSimulatorMT5.pipe
 
         public GetVisualPricesResponse() : base(32) { }
 
-        // Parse response data according to format AXAY
+        // Parse response data
         public GetVisualPricesResponse Receive()
         {
             // Values are read as chart count, SL, TP, then AP, which differs from the declaration

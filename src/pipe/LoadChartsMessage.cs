@@ -8,7 +8,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public LoadChartsMessage(List<ChartTemplate> chartTemplates)
         {
-            Add(1);     // record type
+            Add((int)PIPE_MESSAGE_ID.LOAD);     // record type
 
             // Each bool below goes out as a 4-byte 1 or 0.
             Add(chartTemplates.Count);      // number of chart templates - currently EA expects them for all symbols and timeframes

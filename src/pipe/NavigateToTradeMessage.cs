@@ -5,7 +5,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public NavigateToTradeMessage(int ticket)
         {
-            Add(14);        // record type
+            Add((int)PIPE_MESSAGE_ID.NAVIGATE_TO_TRADE);        // record type
             Add(ticket);
         }
     }

@@ -7,7 +7,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public OpenChartMessage(string symbol, TIMEFRAME tf)
         {
-            Add(10);        // record type
+            Add((int)PIPE_MESSAGE_ID.OPEN_CHART);        // record type
             Add(symbol);
             Add((int)tf);
         }

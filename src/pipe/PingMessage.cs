@@ -8,7 +8,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public PingMessage()
         {
-            Add(2);
+            Add((int)PIPE_MESSAGE_ID.PING);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace ForexSimulatorMT5.pipe
         public QuitMessage(bool exitProgram)
         {
             // Record type 3, followed by one bool encoded as a four-byte int.
-            Add(3);                     // record type
+            Add((int)PIPE_MESSAGE_ID.QUIT);                     // record type
             Add(exitProgram);           // exit program or just delete visual stuff?
         }
     }

@@ -8,7 +8,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public RefreshRatesMessage(long curTime, List<Symbol> symbols)
         {
-            Add(4);             // record type
+            Add((int)PIPE_MESSAGE_ID.REFRESH_RATES);             // record type
 
             // The time is an 8-byte long. Every symbol in the list gets an entry, matching the
             // count.

@@ -13,7 +13,7 @@ namespace ForexSimulatorMT5.pipe
         /// </summary>
         public RefreshRatesResponse() : base(256) { }
 
-        // Parse response data according to format AXAY
+        // Parse response data
         /// <summary>
         /// The terminal reports which symbol and timeframe its active chart shows.
         /// </summary>

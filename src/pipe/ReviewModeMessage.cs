@@ -6,7 +6,7 @@ namespace ForexSimulatorMT5.pipe
         public ReviewModeMessage(bool enabled)
         {
             // Record type 16. The flag follows as a 4-byte int.
-            Add(16);
+            Add((int)PIPE_MESSAGE_ID.REVIEW_MODE);
             Add(enabled);
         }
     }

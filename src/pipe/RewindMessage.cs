@@ -5,7 +5,7 @@ namespace ForexSimulatorMT5.pipe
     {
         public RewindMessage(long time)
         {
-            Add(6);     // record type
+            Add((int)PIPE_MESSAGE_ID.REWIND);     // record type
             // An eight-byte long, unlike the int fields in most messages.
             Add(time);  // datetime
         }

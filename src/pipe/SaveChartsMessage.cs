@@ -6,7 +6,7 @@ namespace ForexSimulatorMT5.pipe
         public SaveChartsMessage()
         {
             // Carries only the four-byte record type and no data.
-            Add(7);     // record type
+            Add((int)PIPE_MESSAGE_ID.SAVE);     // record type
         }
     }
 }

@@ -13,7 +13,7 @@ namespace ForexSimulatorMT5.pipe
         /// </summary>
         public SaveChartsResponse() : base(4096) { }
 
-        // Parse response data according to format AXAY
+        // Parse response data
         public SaveChartsResponse Receive()
         {
             // The count comes before the path. This order must match the EA's reply.

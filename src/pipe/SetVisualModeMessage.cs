@@ -39,7 +39,7 @@ namespace ForexSimulatorMT5.pipe
         public SetVisualModeMessage(VisualModeState state)
         {
             // The EA reads three modes, then three prices, in SL, TP, AP order.
-            Add(11);     // record type
+            Add((int)PIPE_MESSAGE_ID.SET_VISUAL_MODE);     // record type
             Add(state.symbol);
             Add((int)state.slMode);
             Add((int)state.tpMode);

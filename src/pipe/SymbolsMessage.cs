@@ -11,7 +11,7 @@ namespace ForexSimulatorMT5.pipe
         /// </summary>
         public SymbolsMessage(List<Symbol> symbols, bool rewindingEnabled)
         {
-            Add(5);     // record type
+            Add((int)PIPE_MESSAGE_ID.SYMBOLS);     // record type
 
             // The count precedes the flag and account currency. The symbol entries come after
             // both.

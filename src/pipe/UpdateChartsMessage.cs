@@ -9,7 +9,7 @@ namespace ForexSimulatorMT5.pipe
         public UpdateChartsMessage(List<Symbol> symbols, bool display = true)
         {
             int totalCandles = 0;
-            Add(8);             // record type
+            Add((int)PIPE_MESSAGE_ID.UPDATE_CHARTS);             // record type
             Add(display);       // whether the EA should display the chart
             // One count per symbol in list order, 0 for clean charts. The candle blocks below
             // follow the same order, so the EA matches them by position.

@@ -11,7 +11,7 @@ namespace ForexSimulatorMT5.pipe
         /// </summary>
         public UpdateOrdersMessage(List<Order> orders, Symbol? testSymbol = null)
         {
-            Add(9);     // record type
+            Add((int)PIPE_MESSAGE_ID.UPDATE_ORDERS);     // record type
 
             // The count comes first. Each order entry ends with a symbol name and digits.
             Add(orders.Count);
