@@ -1217,8 +1217,7 @@ public sealed class Simulation
         // as when the user acted. The stack pops the oldest action first.
         while (acts.Count > 0)
         {
-            UserAction? nextAct = acts.Peek();
-            RunAfterRewinding(nextAct.time);
+            RunAfterRewinding(acts.Peek().time);
             acts.Pop().Execute(this);
         }
         RunAfterRewinding(time);

@@ -71,7 +71,7 @@ namespace ForexSimulatorMT5.model
 
 	public class Navigation
 	{
-		private static readonly long DAY_SECONDS = 86400;
+		private static readonly long DAY_SECONDS = Utils.DAY_SECONDS;
 		private static readonly long WEEK_SECONDS = DAY_SECONDS * 7;
 		/// <summary>
 		/// Unix time 0 is a Thursday, so adding four days makes multiples of WEEK_SECONDS land on
@@ -351,7 +351,7 @@ namespace ForexSimulatorMT5.model
 	}
 
 	// Market order (open or closed, including SL/TP) or pending order
-	// Open orders are moved to Simulation.closedOrders when they're closed
+	// Open orders are moved to Simulation.closedMarketOrders when they're closed
 	public class Order
 	{
 		// These values are public for easy JSON serialization
@@ -454,9 +454,7 @@ namespace ForexSimulatorMT5.model
 			// First BE (if we set SL to another value but it's the same as open price, instantly TS would not update it)
 			if (breakEvenAt > breakEvenMoveTo)
 			{
-				bool slUpdatedByBe = UpdateBreakEven(tick);
-
-				if (slUpdatedByBe)
+				if (UpdateBreakEven(tick))
 				{
 					slUpdated = true;
 				}
@@ -465,9 +463,7 @@ namespace ForexSimulatorMT5.model
 			//  Then trailing stop
 			if (trailingStop > 0)
 			{
-				bool slUpdatedByTs = UpdateTrailingStop(tick);
-
-				if (slUpdatedByTs)
+				if (UpdateTrailingStop(tick))
 				{
 					slUpdated = true;
 				}
@@ -651,20 +647,20 @@ namespace ForexSimulatorMT5.model
 
 		public string DurationAsString()
 		{
-			long v = Duration;
+			long seconds = Duration;
 
-			long days = v / 86400;
-			v %= 86400;
+			long days = seconds / Utils.DAY_SECONDS;
+			seconds %= Utils.DAY_SECONDS;
 
-			long hours = v / 3600;
-			v %= 3600;
+			long hours = seconds / 3600;
+			seconds %= 3600;
 
-			long minutes = v / 60;
-			v %= 60;
+			long minutes = seconds / 60;
+			seconds %= 60;
 
 			// The days part is shown only when at least one day has passed. Hours, minutes and
 			// seconds are padded to two digits.
-			return (days > 0 ? days.ToString() + "d " : "") + ZeroStr(hours) + ":" + ZeroStr(minutes) + ":" + ZeroStr(v);
+			return (days > 0 ? days.ToString() + "d " : "") + ZeroStr(hours) + ":" + ZeroStr(minutes) + ":" + ZeroStr(seconds);
 		}
 
 		private string ZeroStr(long x)

@@ -55,7 +55,7 @@ namespace ForexSimulatorMT5.model
         public Statistics() { }
 
         /// <summary>
-        /// each trade appended to closedOrders is updated in SimulationEvent class
+        /// each trade appended to closedMarketOrders is updated in Simulation class
         /// </summary>
         public void Update()
         {
@@ -94,9 +94,9 @@ namespace ForexSimulatorMT5.model
             // beyond it is counted.
             if (sim.closedMarketOrders.Count > nClosedTrades)
             {
-                int newClosedTrades = sim.closedMarketOrders.Count;
+                int closedTradesCount = sim.closedMarketOrders.Count;
 
-                for (int i = nClosedTrades;i < newClosedTrades; i++)
+                for (int i = nClosedTrades;i < closedTradesCount; i++)
                 {
                     Order order = sim.closedMarketOrders[i];
                     // A trade's result is net of commission, so a small gain eaten by commission
@@ -205,11 +205,11 @@ namespace ForexSimulatorMT5.model
                     profitFactor = grossLoss > -0.01 ? 0.0 : Math.Abs(grossProfit / grossLoss);
                     // Averages over all closed trades including break-even ones, which add nothing
                     // to the sums.
-                    expectedPayoff = Math.Round((sumProfits + sumLosses) / (double)newClosedTrades, 2);
+                    expectedPayoff = Math.Round((sumProfits + sumLosses) / closedTradesCount, 2);
                 }
 
                 // Stored after the loop so the next call starts after the last processed order.
-                nClosedTrades = newClosedTrades;
+                nClosedTrades = closedTradesCount;
             }
 
             // Net profit of closed trades over the largest money drawdown (stored negative).

@@ -167,8 +167,8 @@ namespace ForexSimulatorMT5.model
                 if (accCur != "USD")
                 {
                     // conversion X/USD * USD/CUR =~ X/CUR 
-                    double[] qRates = CloudDownloader2.LoadDailyRatesFromFile(accCur);
-                    MultiplyRatesByArray(qRates);
+                    double[] accRates = CloudDownloader2.LoadDailyRatesFromFile(accCur);
+                    MultiplyRatesByArray(accRates);
                 }
             }
             else
@@ -226,8 +226,7 @@ namespace ForexSimulatorMT5.model
         /// <returns></returns>
         public int CalcLotsForRiskedMoney(int dist, double money)
         {
-            double pointValue = PointValue();
-            double oneLotRisk = pointValue * dist;
+            double oneLotRisk = PointValue() * dist;
             // Result is in hundredths of a lot, floored. Example: risking 100 over 200 points at
             // 1.0 per point gives 0.5 lots, returned as 50. A zero distance divides by zero.
             return (int)Math.Floor((money / oneLotRisk) * 100.0);
