@@ -43,15 +43,15 @@ namespace ForexSimulatorMT5.io
             {
                 // what is the today day index?
                 // - download data up to yesterday
-                var today = DateTime.UtcNow.AddDays(-1);
+                var yesterday = DateTime.UtcNow.AddDays(-1);
                 // Yesterday is the last day requested, so a day still in progress is never stored.
-                var toDay = Utils.TimeToDayNumber(Utils.ToUnixTime(today));
+                var toDay = Utils.TimeToDayNumber(Utils.ToUnixTime(yesterday));
 
                 string url = await GetCtfDownloadUrl(args, token);
                 token.ThrowIfCancellationRequested();
 
                 // read tick file header from there
-                var headerBytes = await RetryDownloader.DownloadPartOfFile(url, 0, 0x3A9BF, token);
+                var headerBytes = await RetryDownloader.DownloadPartOfFile(url, 0, TickFileHeader.HEADER_SIZE - 1, token);
                 var serverHeader = TickFileHeader.ReadHeader(headerBytes);
                 var serverDayTable = TickFileHeader.ReadDayTable(headerBytes);
 
@@ -96,7 +96,7 @@ namespace ForexSimulatorMT5.io
                 // most 20 days of ticks.
                 for (var d = fromDay; d <= toDay; d += 20)
                 {
-                    progress.Report(new ProgressItem() { percent = (int)(((double)(d - fromDay) / (double)range * 100)), msg = "Downloading " + args.symbol + "..." });
+                    progress.Report(new ProgressItem() { percent = (int)(((double)(d - fromDay) / range * 100)), msg = "Downloading " + args.symbol + "..." });
 
                     long fromPos = serverDayTable[d];
                     // End offset is one byte before the start of the next block. Past the server's
@@ -112,12 +112,12 @@ namespace ForexSimulatorMT5.io
                         // Days in a block are split by their offset relative to the block start.
                         // For example, offsets 1000, 1400 and 1900 for days d, d+1 and d+2 give
                         // slices of 400 and 500 bytes.
-                        for (var part = d; part < d + 20 && part <= toDay; part++)
+                        for (var day = d; day < d + 20 && day <= toDay; day++)
                         {
-                            long position = serverDayTable[part] - serverDayTable[d];
+                            long position = serverDayTable[day] - serverDayTable[d];
                             // The last day on the server has no following entry, so its size is
                             // whatever remains in the downloaded block.
-                            var size = part + 1 <= serverHeader.lastDay ? serverDayTable[part + 1] - serverDayTable[part] : res.Length - position;
+                            var size = day + 1 <= serverHeader.lastDay ? serverDayTable[day + 1] - serverDayTable[day] : res.Length - position;
 
                             var dayData = new byte[size];
                             if (size > 0)
@@ -125,7 +125,7 @@ namespace ForexSimulatorMT5.io
                                 Array.Copy(res, position, dayData, 0, size);
                             }
                             // add day to db
-                            builder.AddDay(dayData, part);
+                            builder.AddDay(dayData, day);
                         }
                         res = null;
 
@@ -177,8 +177,7 @@ namespace ForexSimulatorMT5.io
         {
             var res = new List<EconomicEvent>();
             // read numbers from file
-            var filePath = FullEventsFilePath();
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(filePath)))
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(FullEventsFilePath())))
             {
                 reader.ReadInt32(); // version (not used)
                 reader.ReadInt32(); // recent day (not used)
@@ -312,7 +311,7 @@ namespace ForexSimulatorMT5.io
                     if (entry.Name == fileName)
                     {
                         var d = 0;
-                        double dr = 1.0;
+                        double currentRate = 1.0;
 
                         using (BinaryReader reader = new BinaryReader(entry.Open()))
                         {
@@ -326,14 +325,14 @@ namespace ForexSimulatorMT5.io
                                 // fill in values till the new rate
                                 while (d < day)
                                 {
-                                    res[d] = dr;
+                                    res[d] = currentRate;
                                     d++;
                                 }
-                                dr = rate;
+                                currentRate = rate;
                             }
                             while (d < res.Length)
                             {
-                                res[d] = dr;
+                                res[d] = currentRate;
                                 d++;
                             }
                         }

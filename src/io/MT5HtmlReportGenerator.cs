@@ -325,14 +325,14 @@ namespace ForexSimulatorMT5.io
 
                     if (Operation.IsClosingMarketOrderOperation(op.opType))
                     {
-                        String SL_TPcomment = "";
+                        String slTpComment = "";
                         if (op.opType == OperationType.SL)
                         {
-                            SL_TPcomment = "[sl " + op.PriceStr + "]";
+                            slTpComment = "[sl " + op.PriceStr + "]";
                         }
                         if (op.opType == OperationType.TP)
                         {
-                            SL_TPcomment = "[tp " + op.PriceStr + "]";
+                            slTpComment = "[tp " + op.PriceStr + "]";
                         }
                         output.Append("<td>" + DateToShortStr(op.time) + "</td>");
                         output.Append("<td>" + (opNum + 1).ToString() + "</td>");
@@ -346,7 +346,7 @@ namespace ForexSimulatorMT5.io
                         output.Append("<td></td>");
                         output.Append("<td>" + DateToShortStr(op.time) + "</td>");
                         output.Append("<td colspan=\"2\">" + "filled" + "</td>");
-                        output.Append("<td colspan=\"3\">" + SL_TPcomment + "</td>");
+                        output.Append("<td colspan=\"3\">" + slTpComment + "</td>");
                     }
                     output.AppendLine("</tr>");
 
@@ -519,7 +519,7 @@ namespace ForexSimulatorMT5.io
                 output.AppendLine("<td nowrap colspan=\"3\"><b>Comment</b></td>");
                 output.AppendLine("</tr>");
 
-                List<OpenPosition> orders = new List<OpenPosition>();
+                List<OpenPosition> positions = new List<OpenPosition>();
                 foreach (Order ord in sim.marketOrders)
                 {
                     OpenPosition pos = new OpenPosition
@@ -551,19 +551,19 @@ namespace ForexSimulatorMT5.io
                         pos.openTime = part.openTime;
                         pos.openPrice = part.openPrice;
                     }
-                    orders.Add(pos);
+                    positions.Add(pos);
                 }
 
                 // The sort runs after the chain walk, so open positions are ordered by their head
                 // ticket, the same number the Positions table uses.
-                orders.Sort(CompareByTickets);
+                positions.Sort(CompareByTickets);
 
                 int nOrder = 1;
                 double totalProfit = 0;
                 double totalSwap = 0.0;
-                foreach (OpenPosition pos in orders)
+                foreach (OpenPosition pos in positions)
                 {
-                    Symbol csmb = sim.GetSymbol(pos.symbolId);
+                    Symbol symbol = sim.GetSymbol(pos.symbolId);
                     totalProfit += pos.profit;
                     totalSwap += pos.swap;
                     String orderColor = (nOrder % 2 == 1) ? "#FFFFFF" : "#F7F7F7";
@@ -571,13 +571,13 @@ namespace ForexSimulatorMT5.io
                     output.AppendLine("<tr bgcolor=\"" + orderColor + "\" align=\"right\">"
                        + "<td>" + DateToShortStr(pos.openTime) + "</td>"
                        + "<td>" + pos.ticket.ToString() + "</td>"
-                       + "<td>" + csmb.symbol.ToUpper() + "</td>"
+                       + "<td>" + symbol.symbol.ToUpper() + "</td>"
                        + "<td>" + pos.type.ToLower() + "</td>"
                        + "<td>" + Utils.LotsToStr(pos.lots) + "</td>"
-                       + "<td>" + csmb.PriceAsString(pos.openPrice) + "</td>"
-                       + "<td>" + (pos.sl == 0 ? "" : csmb.PriceAsString(pos.sl)) + "</td>"
-                       + "<td>" + (pos.tp == 0 ? "" : csmb.PriceAsString(pos.tp)) + "</td>"
-                       + "<td>" + csmb.PriceAsString(pos.marketPrice) + "</td>"
+                       + "<td>" + symbol.PriceAsString(pos.openPrice) + "</td>"
+                       + "<td>" + (pos.sl == 0 ? "" : symbol.PriceAsString(pos.sl)) + "</td>"
+                       + "<td>" + (pos.tp == 0 ? "" : symbol.PriceAsString(pos.tp)) + "</td>"
+                       + "<td>" + symbol.PriceAsString(pos.marketPrice) + "</td>"
                        + "<td>" + MoneyToStr(pos.swap) + "</td>"
                        + "<td>" + MoneyToStr(pos.profit) + "</td>"
                        + "<td colspan=\"3\">" + pos.comment + "</td>"
@@ -706,7 +706,7 @@ namespace ForexSimulatorMT5.io
             output.AppendLine("<td colspan=\"13\" align=\"center\"><div style=\"font: 10pt Tahoma\"><b>Results</b></div></td>");
             output.AppendLine("</tr>");
 
-            // 0. Total net profit
+            // Total net profit
             output.AppendLine("<tr align=\"right\">");
             output.AppendLine("<td nowrap colspan=\"3\">Total Net Profit:</td>");
             // This equals net profit only when grossLoss holds losses as a negative number, which
@@ -718,7 +718,7 @@ namespace ForexSimulatorMT5.io
             output.AppendLine("<td nowrap colspan=\"2\"><b>" + MoneyToStr(sim.statistics.grossLoss) + "</b></td>");
             output.AppendLine("</tr>");
 
-            // 1. Performance
+            // Performance
             output.AppendLine("<tr align=\"right\">");
             output.AppendLine("<td nowrap colspan=\"3\">Profit Factor:</td>");
             // Ratios such as the profit factor also go through MoneyToStr, so they print with two
@@ -754,12 +754,12 @@ namespace ForexSimulatorMT5.io
             // trades
             WriteDivider();
 
-            // totalWinning holds the long-trade win rate. Each rate falls back to 0 when there
+            // longWinning holds the long-trade win rate. Each rate falls back to 0 when there
             // were no trades of that side, and 3 of 4 longs won prints "75.00".
-            double totalWinning = sim.statistics.longTrades > 0 ? ((double)sim.statistics.longTradesWon
-                / (double)sim.statistics.longTrades * 100.0) : 0;
+            double longWinning = sim.statistics.longTrades > 0 ? ((double)sim.statistics.longTradesWon
+                / sim.statistics.longTrades * 100.0) : 0;
             double shortWinning = sim.statistics.shortTrades > 0 ? ((double)sim.statistics.shortTradesWon
-                / (double)sim.statistics.shortTrades * 100.0) : 0;
+                / sim.statistics.shortTrades * 100.0) : 0;
 
             output.AppendLine("<tr align=\"right\">");
             output.AppendLine("<td nowrap colspan=\"3\">Total Trades:</td>");
@@ -768,23 +768,23 @@ namespace ForexSimulatorMT5.io
             output.AppendLine("<td nowrap><b>" + sim.statistics.shortTrades + " (" + MoneyToStr(shortWinning) + "%)</b></td>");
             output.AppendLine("<td nowrap colspan=\"3\">Long Trades (won %):</td>");
             output.AppendLine("<td nowrap colspan=\"2\"><b>" + sim.statistics.longTrades + " (" +
-                MoneyToStr(totalWinning) + "%)</b></td>");
+                MoneyToStr(longWinning) + "%)</b></td>");
             output.AppendLine("</tr>");
 
             // This is the share of all closed trades. For example, 3 profit trades out of 12
             // prints "25.00", and no profit trades prints "0.00".
-            double ProfitLoss_PercentAll2 = sim.statistics.profitTrades > 0 ? ((double)sim.statistics.profitTrades
-                / (double)sim.statistics.nClosedTrades * 100.0) : 0;
-            double ProfitLoss_PercentAll3 = sim.statistics.lossTrades > 0 ? ((double)sim.statistics.lossTrades
-                / (double)sim.statistics.nClosedTrades * 100.0) : 0;
+            double profitTradesPercent = sim.statistics.profitTrades > 0 ? ((double)sim.statistics.profitTrades
+                / sim.statistics.nClosedTrades * 100.0) : 0;
+            double lossTradesPercent = sim.statistics.lossTrades > 0 ? ((double)sim.statistics.lossTrades
+                / sim.statistics.nClosedTrades * 100.0) : 0;
 
             output.AppendLine("<tr align=\"right\">");
             output.AppendLine("<td nowrap colspan=\"4\"></td>");
             output.AppendLine("<td nowrap colspan=\"3\">Profit Trades (% of total):</td>");
-            output.AppendLine("<td nowrap><b>" + sim.statistics.profitTrades + " (" + MoneyToStr(ProfitLoss_PercentAll2) + "%)</b></td>");
+            output.AppendLine("<td nowrap><b>" + sim.statistics.profitTrades + " (" + MoneyToStr(profitTradesPercent) + "%)</b></td>");
             output.AppendLine("<td nowrap colspan=\"3\">Loss Trades (% of total):</td>");
             output.AppendLine("<td nowrap colspan=\"2\"><b>" + sim.statistics.lossTrades + " (" +
-                MoneyToStr(ProfitLoss_PercentAll3) + "%)</b></td>");
+                MoneyToStr(lossTradesPercent) + "%)</b></td>");
             output.AppendLine("</tr>");
             output.AppendLine("<tr align=\"right\">");
             output.AppendLine("<td nowrap colspan=\"4\"></td>");
@@ -861,11 +861,11 @@ namespace ForexSimulatorMT5.io
         /// </summary>
         private Order FindPending(int ticket)
         {
-            foreach (Order pos in sim.pendingOrders)
+            foreach (Order order in sim.pendingOrders)
             {
-                if (pos.ticket == ticket)
+                if (order.ticket == ticket)
                 {
-                    return pos;
+                    return order;
                 }
             }
             return null;

@@ -25,8 +25,7 @@ public class AddRemoveOCOAction : UserAction
         if (order != null && !order.IsMarket)
         {
             order.isOCO = !order.isOCO;
-            var action = new AddRemoveOCOAction(sim.CurrentTime, ticket);
-            sim.AddUserAction(action);
+            sim.AddUserAction(new AddRemoveOCOAction(sim.CurrentTime, ticket));
         }
     }
 }

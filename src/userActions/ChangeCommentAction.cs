@@ -28,8 +28,7 @@ public class ChangeCommentAction : UserAction
         {
             order.comment = comment;
             // The action is recorded with its own time, so a replay logs it at the same moment.
-            UserAction usAct = new ChangeCommentAction(time, ticket, comment);
-            sim.AddUserAction(usAct);
+            sim.AddUserAction(new ChangeCommentAction(time, ticket, comment));
         }
     }
 }

@@ -31,8 +31,7 @@ public class ModAutoBEAction : UserAction
         {
             order.breakEvenAt = breakEvenAt;
             order.breakEvenMoveTo = breakEvenMoveTo;
-            var action = new ModAutoBEAction(time, ticket, breakEvenAt, breakEvenMoveTo);
-            sim.AddUserAction(action);
+            sim.AddUserAction(new ModAutoBEAction(time, ticket, breakEvenAt, breakEvenMoveTo));
         }
     }
 }

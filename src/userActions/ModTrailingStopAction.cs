@@ -31,8 +31,7 @@ public class ModTrailingStopAction : UserAction
         {
             order.trailingStart = trailingStart;
             order.trailingStop = trailingStop;
-            UserAction usAct = new ModTrailingStopAction(time, ticket, trailingStop, trailingStart);
-            sim.AddUserAction(usAct);
+            sim.AddUserAction(new ModTrailingStopAction(time, ticket, trailingStop, trailingStart));
         }
     }
 }
