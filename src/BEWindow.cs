@@ -35,10 +35,7 @@ public partial class BEWindow : MyFormBase
 
     private void okBtn_Click(object sender, EventArgs e)
     {
-        int at = (int)atBox.Value;
-        int moveTo = (int)moveToBox.Value;
-
-        new ModAutoBEAction(sim.CurrentTime, order.ticket, at, moveTo).Execute(sim);
+        new ModAutoBEAction(sim.CurrentTime, order.ticket, (int)atBox.Value, (int)moveToBox.Value).Execute(sim);
         DialogResult = DialogResult.OK;
         Close();
     }

@@ -31,7 +31,7 @@ namespace ForexSimulatorMT5 {
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             panel1 = new System.Windows.Forms.Panel();
-            time2Lbl = new System.Windows.Forms.Label();
+            nextEventTimeLbl = new System.Windows.Forms.Label();
             label3 = new System.Windows.Forms.Label();
             groupBox1 = new System.Windows.Forms.GroupBox();
             futureEventsBox = new System.Windows.Forms.NumericUpDown();
@@ -69,7 +69,7 @@ namespace ForexSimulatorMT5 {
             // 
             // panel1
             // 
-            panel1.Controls.Add(time2Lbl);
+            panel1.Controls.Add(nextEventTimeLbl);
             panel1.Controls.Add(label3);
             panel1.Controls.Add(groupBox1);
             panel1.Controls.Add(timeLbl);
@@ -82,16 +82,16 @@ namespace ForexSimulatorMT5 {
             panel1.Size = new System.Drawing.Size(786, 80);
             panel1.TabIndex = 0;
             // 
-            // time2Lbl
+            // nextEventTimeLbl
             // 
-            time2Lbl.AutoSize = true;
-            time2Lbl.ForeColor = System.Drawing.Color.DarkGreen;
-            time2Lbl.Location = new System.Drawing.Point(122, 50);
-            time2Lbl.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            time2Lbl.Name = "time2Lbl";
-            time2Lbl.Size = new System.Drawing.Size(10, 13);
-            time2Lbl.TabIndex = 7;
-            time2Lbl.Text = "-";
+            nextEventTimeLbl.AutoSize = true;
+            nextEventTimeLbl.ForeColor = System.Drawing.Color.DarkGreen;
+            nextEventTimeLbl.Location = new System.Drawing.Point(122, 50);
+            nextEventTimeLbl.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            nextEventTimeLbl.Name = "nextEventTimeLbl";
+            nextEventTimeLbl.Size = new System.Drawing.Size(10, 13);
+            nextEventTimeLbl.TabIndex = 7;
+            nextEventTimeLbl.Text = "-";
             // 
             // label3
             // 
@@ -449,7 +449,7 @@ namespace ForexSimulatorMT5 {
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.NumericUpDown futureEventsBox;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label time2Lbl;
+        private System.Windows.Forms.Label nextEventTimeLbl;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.CheckBox lowImpBox;

@@ -20,7 +20,7 @@ namespace ForexSimulatorMT5 {
         private Color nextColor = Color.LightGreen;
         private Color highImpactColor = Color.Red;
         private Color medImpactColor = Color.DarkOrange;
-        private Color lowImapctColor = Color.DarkGreen;
+        private Color lowImpactColor = Color.DarkGreen;
 
 
         public CalendarWindow(MainWindow main) {
@@ -29,7 +29,7 @@ namespace ForexSimulatorMT5 {
             this.mainWindow = main;
             medImpBox.ForeColor = medImpactColor;
             highImpBox.ForeColor = highImpactColor;
-            lowImpBox.ForeColor = lowImapctColor;
+            lowImpBox.ForeColor = lowImpactColor;
 
             LoadEvents();
         }
@@ -116,7 +116,7 @@ namespace ForexSimulatorMT5 {
                 case IMPACT.MEDIUM:
                     return medImpactColor;
                 case IMPACT.LOW:
-                    return lowImapctColor;
+                    return lowImpactColor;
                 default:
                     return Color.Black;
             }
@@ -161,37 +161,37 @@ namespace ForexSimulatorMT5 {
             displayedEvents.Clear();
 
             //add the past
-            int index1 = currentPosition - 1;
-            int index2 = currentPosition;
+            int pastIndex = currentPosition - 1;
+            int futureIndex = currentPosition;
             pastCount = 0;
             futureCount = 0;
             // Walks backwards from the last past event, skipping filtered-out events, until
             // pastEventsBox.Value accepted events are collected. The inner break stops before
-            // index1 is decremented once more.
-            while (index1 >= 0 && pastCount < pastEventsBox.Value) {
-                if (AcceptedByFilters(events[index1])) {
+            // pastIndex is decremented once more.
+            while (pastIndex >= 0 && pastCount < pastEventsBox.Value) {
+                if (AcceptedByFilters(events[pastIndex])) {
                     pastCount++;
-                    displayedEvents.Add(events[index1]);
+                    displayedEvents.Add(events[pastIndex]);
                     if (pastCount >= pastEventsBox.Value) {
                         break;
                     }
                 }
-                index1 -= 1;
+                pastIndex -= 1;
             }
             // Past events were collected newest first. Reversing puts them in ascending time so
             // they line up with the future events appended next.
             displayedEvents.Reverse();
 
             //add the future
-            while (index2 < events.Count && futureCount < futureEventsBox.Value) {
-                if (AcceptedByFilters(events[index2])) {
+            while (futureIndex < events.Count && futureCount < futureEventsBox.Value) {
+                if (AcceptedByFilters(events[futureIndex])) {
                     futureCount++;
-                    displayedEvents.Add(events[index2]);
+                    displayedEvents.Add(events[futureIndex]);
                     if (futureCount >= futureEventsBox.Value) {
                         break;
                     }
                 }
-                index2++;
+                futureIndex++;
             }
 
             // The grid is in virtual mode. Setting RowCount only sizes it, and cell text comes
@@ -246,14 +246,14 @@ namespace ForexSimulatorMT5 {
             // "-".
             if (currentTime <= 0) {
                 timeLbl.Text = "-";
-                time2Lbl.Text = "-";
+                nextEventTimeLbl.Text = "-";
                 return;
             }
 
             if (firstFuture != null) {
-                time2Lbl.Text = RemainingTimeToStr(firstFuture.time - currentTime);
+                nextEventTimeLbl.Text = RemainingTimeToStr(firstFuture.time - currentTime);
             } else {
-                time2Lbl.Text = "-";
+                nextEventTimeLbl.Text = "-";
             }
 
             timeLbl.Text = Utils.FromUnixTime(currentTime).ToString("ddd, dd/MM/yyyy  HH:mm:ss"
@@ -265,8 +265,8 @@ namespace ForexSimulatorMT5 {
             //there are 3600 seconds in an hour
             //there are 60 seconds in a minute
 
-            long days = seconds / 86400;
-            seconds %= 86400;
+            long days = seconds / Utils.DAY_SECONDS;
+            seconds %= Utils.DAY_SECONDS;
             long hours = seconds / 3600;
             seconds %= 3600;
             long minutes = seconds / 60;

@@ -110,7 +110,7 @@ namespace ForexSimulatorMT5 {
             dataGridView.CellContentClick += dataGridView_CellContentClick;
             dataGridView.CellMouseUp += dataGridView_CellMouseUp;
             dataGridView.CellValueChanged += dataGridView_CellValueChanged;
-            dataGridView.CellValueNeeded += dataGridView1_CellValueNeeded;
+            dataGridView.CellValueNeeded += dataGridView_CellValueNeeded;
             dataGridView.SelectionChanged += dataGridView_SelectionChanged;
             // 
             // sel
@@ -282,7 +282,7 @@ namespace ForexSimulatorMT5 {
             selectBtn.TabIndex = 3;
             selectBtn.Text = "Select/Deselect All";
             selectBtn.UseVisualStyleBackColor = true;
-            selectBtn.Click += deselectBtn_Click;
+            selectBtn.Click += selectBtn_Click;
             // 
             // updateSelBtn
             // 

@@ -74,7 +74,7 @@ namespace ForexSimulatorMT5 {
             ScanDataFolder();
         }
 
-        private void dataGridView1_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e) {
+        private void dataGridView_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e) {
 
             int iRow = e.RowIndex;
             int iColumn = e.ColumnIndex;
@@ -447,7 +447,7 @@ namespace ForexSimulatorMT5 {
             return selectedRows;
         }
 
-        private void deselectBtn_Click(object sender, EventArgs e) {
+        private void selectBtn_Click(object sender, EventArgs e) {
             // If anything is checked, all are cleared; if nothing is checked, all are selected.
             bool select = (SelectedRows().Count <= 0);
             for (int i = 0; i < selection.Length; i++) {

@@ -353,10 +353,10 @@ namespace ForexSimulatorMT5
                 speedValueLbl.Text = seconds + " sec / s";
             else if (seconds < 3600)
                 speedValueLbl.Text = seconds / 60 + " min / s";
-            else if (seconds < 86400)
+            else if (seconds < Utils.DAY_SECONDS)
                 speedValueLbl.Text = seconds / 3600 + " h / s";
             else
-                speedValueLbl.Text = seconds / 86400 + " days / s";
+                speedValueLbl.Text = seconds / Utils.DAY_SECONDS + " days / s";
         }
 
         // *** Updates ***

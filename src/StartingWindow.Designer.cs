@@ -105,7 +105,7 @@ namespace ForexSimulatorMT5
             updateLbl.TabStop = true;
             updateLbl.Text = "New version available";
             updateLbl.TextAlign = ContentAlignment.MiddleCenter;
-            updateLbl.LinkClicked += updateLbl2_LinkClicked;
+            updateLbl.LinkClicked += updateLbl_LinkClicked;
             // 
             // activationsLbl
             // 

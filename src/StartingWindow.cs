@@ -47,11 +47,11 @@ namespace ForexSimulatorMT5
             // IsConnected.
             EnableButtons(false);
 
-            GlobalSettings gentOptions = GlobalSettings.Instance;
-            Text = "Forex Simulator " + gentOptions.myVersion;
+            GlobalSettings globalSettings = GlobalSettings.Instance;
+            Text = "Forex Simulator " + globalSettings.myVersion;
             statusLbl.Visible = true;
             statusLbl.Text = "Connecting to MT4...";
-            if (gentOptions.isDemo)
+            if (globalSettings.isDemo)
             {
                 activationsLbl.Text = "Demo mode";
                 updateLbl.Visible = false;
@@ -59,10 +59,8 @@ namespace ForexSimulatorMT5
             else
             {
                 // The update link is visible only when updateAvailable is true.
-                var showUpdate = !gentOptions.updateAvailable;
-
-                activationsLbl.Text = "Used activations: " + gentOptions.usedActivations + " / " + gentOptions.activationsLimit;
-                updateLbl.Visible = !showUpdate;
+                activationsLbl.Text = "Used activations: " + globalSettings.usedActivations + " / " + globalSettings.activationsLimit;
+                updateLbl.Visible = globalSettings.updateAvailable;
             }
 
             try
@@ -71,10 +69,10 @@ namespace ForexSimulatorMT5
                 MT5Server.Instance.SetDelegates(this, new ConnectedDelegate(ServerConnected), new PipeBrokenDelegate(PipeBroken));
                 MT5Server.Instance.AsyncConnect();
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                Utils.AddLog(e2.ToString());
-                Utils.ShowErrorMessage(this, "Could not connect to Metatrader! Simulator will be closed now.", e2);
+                Utils.AddLog(ex.ToString());
+                Utils.ShowErrorMessage(this, "Could not connect to Metatrader! Simulator will be closed now.", ex);
                 Close();
             }
         }
@@ -107,10 +105,10 @@ namespace ForexSimulatorMT5
                     openWindow = mainWindow;
                     mainWindow.Show(this);
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
-                    Utils.AddLog(e2.ToString());
-                    Utils.ShowErrorMessage(this, "Could not start simulation!", e2);
+                    Utils.AddLog(ex.ToString());
+                    Utils.ShowErrorMessage(this, "Could not start simulation!", ex);
                 }
             }
         }
@@ -133,7 +131,7 @@ namespace ForexSimulatorMT5
                     {
                         var saveLoad = Simulation.Instance.Load(loadSimDialog.FileName);
 
-                        var skipRatesUpdate = false;
+                        var openMainWindow = false;
                         var canSkip = false;
 
                         if (ShouldUpdateRatesAndCal(saveLoad, out canSkip))
@@ -142,17 +140,17 @@ namespace ForexSimulatorMT5
                             downloadWin.ShowDialog(this);
                             if (downloadWin.Success)
                             {
-                                skipRatesUpdate = true;
+                                openMainWindow = true;
                             }
                         }
                         else
                         {
-                            skipRatesUpdate = true;
+                            openMainWindow = true;
                         }
 
                         // MainWindow opens only when no update was needed or the download window
                         // reports success.
-                        if (skipRatesUpdate)
+                        if (openMainWindow)
                         {
                             this.Hide();
                             var mainWindow = new MainWindow(saveLoad);
@@ -161,15 +159,15 @@ namespace ForexSimulatorMT5
                             mainWindow.Show(this);
                         }
                     }
-                    catch (InvalidDataException e2)
+                    catch (InvalidDataException ex)
                     {
-                        Utils.AddLog(e2.ToString());
+                        Utils.AddLog(ex.ToString());
                         Utils.ShowErrorMessage(this, "Incompatible file. Could not load simulation." + Environment.NewLine + Environment.NewLine + "Simulations saved on MT4 version of the simulator can not be loaded on MT5 version.");
                     }
-                    catch (Exception e2)
+                    catch (Exception ex)
                     {
-                        Utils.AddLog(e2.ToString());
-                        Utils.ShowErrorMessage(this, "Could not load simulation!", e2);
+                        Utils.AddLog(ex.ToString());
+                        Utils.ShowErrorMessage(this, "Could not load simulation!", ex);
                     }
                 }
             }
@@ -177,24 +175,24 @@ namespace ForexSimulatorMT5
 
         /// <summary>
         /// Returns true (update needed) whenever in doubt: a failed events or rates check, an
-        /// open-ended simulation or any exception. canSKip becomes false only when one of the two
+        /// open-ended simulation or any exception. canSkip becomes false only when one of the two
         /// checks fails; after an exception it stays true.
         /// </summary>
-        internal static bool ShouldUpdateRatesAndCal(SaveLoad saveLoad, out bool canSKip)
+        internal static bool ShouldUpdateRatesAndCal(SaveLoad saveLoad, out bool canSkip)
         {
-            canSKip = true;
+            canSkip = true;
 
             try
             {
                 if (!CloudDownloader2.CheckEventsFileLastDay(out var eventDay))
                 {
-                    canSKip = false;
+                    canSkip = false;
                     return true;
                 }
 
                 if (!CloudDownloader2.CheckRatesFilesLastDay(out var ratesDay))
                 {
-                    canSKip = false;
+                    canSkip = false;
                     return true;
                 }
 
@@ -210,9 +208,9 @@ namespace ForexSimulatorMT5
                 // always requested.
                 return true;
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                Utils.AddLog(e2.ToString());
+                Utils.AddLog(ex.ToString());
                 return true;
             }
         }
@@ -244,10 +242,10 @@ namespace ForexSimulatorMT5
                     return;
                 }
 
-                GlobalSettings gentOptions = GlobalSettings.Instance;
+                GlobalSettings globalSettings = GlobalSettings.Instance;
                 EnableButtons(true);
 
-                statusLbl.Text = (gentOptions.isDemo ? "Connected to account #" : "Activated on account #") + gentOptions.accountNumber;
+                statusLbl.Text = (globalSettings.isDemo ? "Connected to account #" : "Activated on account #") + globalSettings.accountNumber;
                 statusLbl.ForeColor = Color.Green;
 
                 // While connected, the server is pinged every 500 ms.
@@ -306,7 +304,7 @@ namespace ForexSimulatorMT5
             MT5Server.Instance.Send(new PingMessage());
         }
 
-        private void updateLbl2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void updateLbl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(new ProcessStartInfo(Links.DOWNLOAD_URL) { UseShellExecute = true });
         }

@@ -34,10 +34,7 @@ public partial class TSWindow : MyFormBase
 
     private void okBtn_Click(object sender, EventArgs e)
     {
-        int stop = (int)stopBox.Value;
-        int start = (int)startBox.Value;
-
-        new ModTrailingStopAction(sim.CurrentTime, order.ticket, stop, start).Execute(sim);
+        new ModTrailingStopAction(sim.CurrentTime, order.ticket, (int)stopBox.Value, (int)startBox.Value).Execute(sim);
         DialogResult = DialogResult.OK;
         Close();
     }

@@ -172,8 +172,7 @@ namespace ForexSimulatorMT5
 
         public static string PointsToPipsString(int points, int pipSizePts)
         {
-            decimal pips = points / (decimal)pipSizePts;
-            return pips.ToString("N" + (pipSizePts.ToString().Length - 1), GlobalSettings.Instance.cultureInfo);
+            return (points / (decimal)pipSizePts).ToString("N" + (pipSizePts.ToString().Length - 1), GlobalSettings.Instance.cultureInfo);
         }
 
         public static double FastRoundToTwoDigits(double value)

@@ -61,8 +61,8 @@ public partial class VisualOrderWindow : MyFormBase
                 break;
             case TRADE_SIZE_MODE.PERCENT_RISK:
                 // Percent of balance, rounded to cents: 2% of 10000 gives 200.00.
-                var moneyVal2 = Math.Round(sim.account.balance * (double)sizeValue * 0.01, 2);
-                orderLbl.Text = "Max. Risk: " + Utils.MoneyToStr((double)sizeValue) + "% (" + Utils.MoneyToStr(moneyVal2) + " " + sim.settings.accountCurrency + ")";
+                var riskMoney = Math.Round(sim.account.balance * (double)sizeValue * 0.01, 2);
+                orderLbl.Text = "Max. Risk: " + Utils.MoneyToStr((double)sizeValue) + "% (" + Utils.MoneyToStr(riskMoney) + " " + sim.settings.accountCurrency + ")";
                 break;
             case TRADE_SIZE_MODE.MONEY_RISK:
                 orderLbl.Text = "Max. Risk: " + Utils.MoneyToStr((double)sizeValue) + " " + sim.settings.accountCurrency;
@@ -309,8 +309,8 @@ public partial class VisualOrderWindow : MyFormBase
             {
                 // Example: TP 300 points away and SL 150 points away give reward-to-risk 2.00 and
                 // risk-to-reward 0.50.
-                rewardLbl.Text = ((double)Dist(tpPrice, apPrice) / (double)(-Dist(slPrice, apPrice))).ToString("N2", model.GlobalSettings.Instance.cultureInfo);
-                riskLbl.Text = ((double)(-Dist(slPrice, apPrice)) / (double)Dist(tpPrice, apPrice)).ToString("N2", model.GlobalSettings.Instance.cultureInfo);
+                rewardLbl.Text = ((double)Dist(tpPrice, apPrice) / -Dist(slPrice, apPrice)).ToString("N2", model.GlobalSettings.Instance.cultureInfo);
+                riskLbl.Text = ((double)(-Dist(slPrice, apPrice)) / Dist(tpPrice, apPrice)).ToString("N2", model.GlobalSettings.Instance.cultureInfo);
             }
             else
             {

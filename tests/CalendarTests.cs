@@ -51,7 +51,7 @@ public class CalendarTests
 
         win.UpdateWithNewTime(At(10));             // an event at the current time is past
         Assert.Equal("E9 E10 E11 E12 E13 E14 E15", Shown(win));
-        Assert.Equal("1 hr 0 sec", Field<Label>(win, "time2Lbl").Text);
+        Assert.Equal("1 hr 0 sec", Field<Label>(win, "nextEventTimeLbl").Text);
 
         win.UpdateWithNewTime(At(17) + 1);         // near the end: fewer future events
         Assert.Equal("E16 E17 E18 E19", Shown(win));

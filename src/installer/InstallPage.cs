@@ -45,10 +45,10 @@ namespace ForexSimulatorMT5.installer
                     File.WriteAllBytes(file, Properties.Resources.ex5);
                     sb.AppendLine("    OK - installed to " + file);
                 }
-                catch (Exception x)
+                catch (Exception ex)
                 {
                     failed++;
-                    sb.AppendLine("    ERROR - " + x.Message);
+                    sb.AppendLine("    ERROR - " + ex.Message);
                 }
                 sb.AppendLine();
             }

@@ -82,11 +82,11 @@ namespace ForexSimulatorMT5.installer
         private void nextBtn_Click(object sender, EventArgs e)
         {
             List<Mql5Folder> selected = new List<Mql5Folder>();
-            foreach (Mql5Folder flds in foundFolders)
+            foreach (Mql5Folder folder in foundFolders)
             {
-                if (flds.selected)
+                if (folder.selected)
                 {
-                    selected.Add(flds);
+                    selected.Add(folder);
                 }
             }
 
@@ -222,23 +222,23 @@ namespace ForexSimulatorMT5.installer
                 else
                 {
                     // Skipped when the parent holds portable.txt.
-                    string currentMqlDir = Path.Combine(parent.FullName, "portable.txt");
-                    if (File.Exists(currentMqlDir))
+                    string portableFile = Path.Combine(parent.FullName, "portable.txt");
+                    if (File.Exists(portableFile))
                     {
                         return null;
                     }
-                    string currentParentDir = Path.Combine(parent.FullName, "origin.txt");
-                    if (!File.Exists(currentParentDir))
+                    string originFile = Path.Combine(parent.FullName, "origin.txt");
+                    if (!File.Exists(originFile))
                     {
                         return null;
                     }
 
-                    string? pp = CheckPathFromOriginFile(currentParentDir);
-                    if (pp == null)
+                    string? originPlatform = CheckPathFromOriginFile(originFile);
+                    if (originPlatform == null)
                     {
                         return null;
                     }
-                    platform = pp;
+                    platform = originPlatform;
                 }
 
                 Mql5Folder mql5Folder = new Mql5Folder()
