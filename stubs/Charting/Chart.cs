@@ -150,12 +150,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public Series this[string name] => this.First(s => s.Name == name);
 
-        /// <summary>Open holds: while any is open, the chart passes on no Invalidate.</summary>
-        internal int suspended;
+        /// <summary>SuspendUpdates calls not yet resumed: while any is open, the chart passes on no Invalidate.</summary>
+        internal int suspendCount;
 
-        public void SuspendUpdates() => suspended++;
+        public void SuspendUpdates() => suspendCount++;
 
-        public void ResumeUpdates() => suspended--;
+        public void ResumeUpdates() => suspendCount--;
     }
 
     public class ChartAreaCollection : Collection<ChartArea> { }
@@ -180,10 +180,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public LegendCollection Legends { get; } = new LegendCollection();
         public SeriesCollection Series { get; } = new SeriesCollection();
 
-        /// <summary>Redraws the chart, unless its series' updates are suspended.</summary>
+        /// <summary>Redraws the chart, unless its series' updates are suspendCount.</summary>
         public new void Invalidate()
         {
-            if (Series.suspended == 0)
+            if (Series.suspendCount == 0)
                 base.Invalidate();
         }
 

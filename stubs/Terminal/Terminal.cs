@@ -70,8 +70,7 @@ namespace TerminalStandIn
 
             new Thread(ReadCommands) { IsBackground = true }.Start();
 
-            int code = ReadMessages();
-            return code;
+            return ReadMessages();
         }
 
         static string Quote(string s) => "\"" + s + "\"";
