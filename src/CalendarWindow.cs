@@ -131,11 +131,10 @@ namespace ForexSimulatorMT5 {
             if (currentPosition < 0 || timeMovedBackwards) {
                 currentPosition = 0; //search from the first event, because time moves backwards
             }
-            int el = events.Count;
             // Advances past every event at or before the current time, so afterwards
             // currentPosition is the index of the first strictly future event, or events.Count if
             // none remain. This assumes events are sorted by ascending time.
-            while (currentPosition < el && events[currentPosition].time <= currentTime) {
+            while (currentPosition < events.Count && events[currentPosition].time <= currentTime) {
                 currentPosition++;
             }
 

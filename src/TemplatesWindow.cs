@@ -110,8 +110,7 @@ namespace ForexSimulatorMT5
             // is nothing to remove.
             if (templatesList.SelectedIndex >= 0)
             {
-                OrderTemplate template = (OrderTemplate)templatesList.SelectedItem;
-                GlobalSettings.Instance.RemoveOrderTemplate(template);
+                GlobalSettings.Instance.RemoveOrderTemplate((OrderTemplate)templatesList.SelectedItem);
                 // The settings are saved right after removal, so a delete persists even if the
                 // dialog is closed without loading.
                 GlobalSettings.Instance.SaveSettings();

@@ -382,11 +382,9 @@ public partial class VisualOrderWindow : MyFormBase
             case TRADE_SIZE_MODE.FIXED_LOTS:
                 return (int)(sizeValue * 100M);
             case TRADE_SIZE_MODE.PERCENT_RISK:
-                double moneyVal = Math.Round(sim.account.balance * (double)sizeValue * 0.01, 2);
-                return sym.CalcLotsForRiskedMoney(Math.Abs(slPrice - basePrice), moneyVal);
+                return sym.CalcLotsForRiskedMoney(Math.Abs(slPrice - basePrice), Math.Round(sim.account.balance * (double)sizeValue * 0.01, 2));
             case TRADE_SIZE_MODE.MONEY_RISK:
-                double money = (double)sizeValue;
-                return sym.CalcLotsForRiskedMoney(Math.Abs(slPrice - basePrice), money);
+                return sym.CalcLotsForRiskedMoney(Math.Abs(slPrice - basePrice), (double)sizeValue);
         }
 
         return 0;

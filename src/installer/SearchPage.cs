@@ -175,8 +175,7 @@ namespace ForexSimulatorMT5.installer
                 options.MatchCasing = MatchCasing.CaseInsensitive;
                 // The whole subtree is listed before any match is checked, so cancellation is
                 // noticed only after enumeration.
-                string[] dirs = Directory.GetDirectories(dir, "MQL5", options);
-                foreach (string d in dirs)
+                foreach (string d in Directory.GetDirectories(dir, "MQL5", options))
                 {
                     Mql5Folder mql5Folder = CheckMql5Folder(d, e);
                     if (mql5Folder != null)
@@ -241,14 +240,12 @@ namespace ForexSimulatorMT5.installer
                     platform = originPlatform;
                 }
 
-                Mql5Folder mql5Folder = new Mql5Folder()
+                return new Mql5Folder()
                 {
                     mql5Path = folder,
                     platformPath = platform,
                     selected = true
                 };
-
-                return mql5Folder;
             }
             catch
             {
@@ -264,8 +261,7 @@ namespace ForexSimulatorMT5.installer
         {
             try
             {
-                string[] lines = File.ReadAllLines(file);
-                foreach(string line in lines)
+                foreach(string line in File.ReadAllLines(file))
                 {
                     string dir = line.Trim();
                     if (IsValidMt5InstallationFolder(dir))
