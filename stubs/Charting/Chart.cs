@@ -180,7 +180,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public LegendCollection Legends { get; } = new LegendCollection();
         public SeriesCollection Series { get; } = new SeriesCollection();
 
-        /// <summary>Redraws the chart, unless its series' updates are suspendCount.</summary>
+        /// <summary>Redraws the chart, unless its series' updates are suspended.</summary>
         public new void Invalidate()
         {
             if (Series.suspendCount == 0)
