@@ -258,7 +258,7 @@ namespace ForexSimulatorMT5
 					case 28: e.Value = string.Format(GlobalSettings.Instance.cultureInfo, "{0:0.00}", stats.maxConsecutiveLoss); break;
 					case 29: e.Value = stats.averageConsecutiveWins.ToString(); break;
 					case 30: e.Value = stats.averageConsecutiveLosses.ToString(); break;
-                    // Commissions are shown negated, as account cost.
+                    // Commissions are shown negated, as a cost.
                     case 31: e.Value = string.Format(GlobalSettings.Instance.cultureInfo, "{0:0.00}", -account.paidCommissions); break;
 
                     default: e.Value = ""; break;
